@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class btn_PrevShip : MonoBehaviour {
+	public NGUI_Startcontrol control;
+
+
+
+	// Use this for initialization
+	void Start () {
+		control = GameObject.Find("NGUI_Menu_Start").GetComponent<NGUI_Startcontrol>();
+	
+	}
+	
+
+	
+	void OnClick () {
+		control.PrevShip();
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class hitbox_AI : MonoBehaviour {
+
+    public ship_stats myShip;
+
+	void OnTriggerEnter(Collider collision)
+    {
+        myShip.HandleHit(collision);
+    }
+}
