@@ -62,7 +62,7 @@ public class enemy_health : MonoBehaviour
 		
 		if (mcontrol != null)
 		{
-			mcontrol.enemyBorn(this.gameObject, mygroup);
+			mcontrol.ShipBorn(this.gameObject, 0, mygroup, enemytype);
 		}
 		
 		InvokeRepeating("ShieldRegen", 4f, 4f);
@@ -93,7 +93,7 @@ public class enemy_health : MonoBehaviour
 			
 			if (mcontrol != null)
 			{
-				mcontrol.enemyDestroyed(this.gameObject, mygroup, enemytype);
+				mcontrol.ShipDestroyed(this.gameObject, 0, mygroup, enemytype);
 			}
 		}
 		
