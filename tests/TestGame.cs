@@ -10,7 +10,7 @@ using Xunit;
 public static class TestGame {
 	// Starts the game at a level, as the example does, with the game's static state as a new run has it.
 	public static void Start(string level, int seed = 1, bool keepPrefs = false) {
-		string prefs = Path.Combine(Path.GetTempPath(), "starswarm-test-prefs.txt");
+		string prefs = Path.Combine(Path.GetTempPath(), "starswarm-test-prefs-" + System.Environment.ProcessId + ".txt");
 		if (!keepPrefs && File.Exists(prefs)) File.Delete(prefs);
 		Host.UsePlayerPrefsFile(prefs);
 		targeter.target = null;
