@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class btn_Clonetoggle : MonoBehaviour {
 	public Encounter_Control control;
+	public Fleet_Control control2;
 	public bool yesno;
 
 
@@ -14,6 +15,10 @@ public class btn_Clonetoggle : MonoBehaviour {
 	
 
 	void OnClick () {
-		control.CloneToggle(yesno);
+		if (control != null) {
+			control.CloneToggle(yesno);
+		} else {
+			control2.CloneToggle(yesno);
+		}
 	}
 }
