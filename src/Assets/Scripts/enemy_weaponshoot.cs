@@ -69,6 +69,7 @@ public class enemy_weaponshoot : MonoBehaviour
 		if (weapready)
 		{
 			Transform fire = Instantiate(prefabBlast, transform.position, transform.rotation) as Transform;
+			fire.GetComponent<enemy_shootmove>().target = target;
 			audio.PlayOneShot(shot, AudioListener.volume);
 			shotready = shotready + timer;
 		}
