@@ -35,6 +35,7 @@ public class mission_surv00 : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
+		currentwave = 1;
 		string missionstr;
 		missionstr = "OBJECTIVE: Destroy as many enemies as you can" +
 		" before being overwhelmed.\n\nCurrent Wave: " + currentwave.ToString();
@@ -47,7 +48,6 @@ public class mission_surv00 : MonoBehaviour
 		missionControl_base.onShipBorn += onShipBorn;					// event to count ship births
 
 		destroyctr = 0;
-		currentwave = 1;
 
 		spawners = new GameObject[6];									// same as before
 		spawners[0] = GameObject.Find("enemy_spawnwarp1");				// populate this array with all enemy group spawners
