@@ -30,6 +30,7 @@ public class mission_test03 : MonoBehaviour
     void Start()
     {
         ostring = "OBJECTIVE: Destroy all enemy ships!";
+        mcontrol.UpdateObjectives(ostring);
 		mcontrol.squadmate_screens[0]="screen_alpha2";
 		globalvariables.mission_notes="BONUS - SUCCESS\nThe Battleship \"Heart of Tarventar\" survived the battle!";
     }
