@@ -11,6 +11,7 @@ namespace StarswarmExample {
 			Host.Reset(seed);
 			Build.Layers();
 			Prefabs.Register();
+			OtherPrefabs.Register();
 			Host.SceneBuilder = BuildScene;
 			Host.LoadLevel(firstLevel);
 		}
@@ -20,6 +21,10 @@ namespace StarswarmExample {
 				MenuScene.Build();
 			} else if (level == "post_mission") {
 				PostMissionScene.Build();
+			} else if (level == "viewer") {
+				ViewerScene.Build();
+			} else if (level == "office") {
+				OfficeScene.Build();
 			} else if (System.Array.IndexOf(MissionLevels, level) >= 0) {
 				MissionScene.Build(level);
 			}
