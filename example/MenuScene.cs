@@ -11,7 +11,11 @@ namespace StarswarmExample {
 
 		public static void Build() {
 			GlobalMaker();
+			// the gamepad manager, early in the scene: it reads escape before the help window's close button
+			padtest pad = Add<padtest>(Obj("PadTest"), p => p.startmenu = true);
 			Add<AudioSource>(Obj("musicSource", null, "musicSource"));
+			// the scene's own ambient light, which a load restores and brightness then adjusts
+			RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
 			Add<brightness>(Obj("brightness"));
 			Add<shipviewer>(Obj("shipviewer"));
 			Transform root = Obj("UI Root", null, new Vector3(0, 10000, 0)).transform;
@@ -68,19 +72,24 @@ namespace StarswarmExample {
 				OnClick(Button<btn_help>(pivot, "btn_" + topic, b => b.thisWindow = help, "btn4toggle").gameObject, c, topic);
 			}
 
-			// missions: the list, the briefing (panel 3) and the setup panels
+			// missions: the list, the briefing with its start button (panel 3), and the setup panel beside it
+			// whose menu states are no setup, the encounter setup and the fleet setup
 			GameObject briefing = Obj("MissionPanel", pivot);
-			GameObject encounter = Obj("EncounterPanel", pivot);
-			GameObject fleet = Obj("FleetPanel", pivot);
-			c.menuStates = new[] { briefing, encounter, fleet };
-			c.panel3anim = Add<UIPlayAnimation>(briefing);
+			GameObject setup = Obj("SetupPanel", pivot);
+			GameObject encounter = Obj("EncounterPanel", setup.transform);
+			GameObject fleet = Obj("FleetPanel", setup.transform);
+			c.menuStates = new[] { Obj("NoSetup", setup.transform), encounter, fleet };
 			GameObject panel3 = Button(briefing.transform, "btn_panel3", "btn4toggle");
+			c.panel3anim = Add<UIPlayAnimation>(panel3);
 			c.panel3button = panel3.GetComponentInChildren<UILabel>();
-			GameObject encStart = Button<btn_missionstart>(encounter.transform, "btn_encounterstart").gameObject;
-			GameObject fleetStart = Button<btn_missionstart>(fleet.transform, "btn_fleetstart").gameObject;
+			GameObject setupStart = Button<btn_missionstart>(setup.transform, "btn_setupstart").gameObject;
 			screenstate_change toSetup = Add<screenstate_change>(panel3, s => s.newstate = 2);
-			Add<btn_panel3>(panel3, b => b.setupStart = encStart);
+			Add<btn_panel3>(panel3, b => b.setupStart = setupStart);
 			Button<btn_missionstart>(briefing.transform, "btn_missionstart", null, "btn4toggle");
+			GameObject briefingBack = Button(briefing.transform, "btn_briefingback");
+			Add<screenstate_change>(briefingBack, s => s.newstate = 0);
+			GameObject setupBack = Button(setup.transform, "btn_setupback");
+			Add<screenstate_change>(setupBack, s => s.newstate = 1);
 			GameObject firstMission = null;
 			for (int i = 1; i < Catalog.Missions.Length; i++) {
 				int index = i;
@@ -139,12 +148,9 @@ namespace StarswarmExample {
 				return std;
 			});
 
-			// the gamepad manager: the start button of each screen state and its back button
-			Add<padtest>(Obj("PadTest"), p => {
-				p.startmenu = true;
-				p.startButtons = new[] { firstMission, panel3, encStart, shipNext, cancel, done, null };
-				p.backbuttons = new[] { firstMission, panel3, shipNext, null, done, null, null };
-			});
+			// the start button of each screen state and its back button
+			pad.startButtons = new[] { firstMission, panel3, setupStart, shipNext, cancel, done, null };
+			pad.backbuttons = new[] { briefingBack, setupBack, shipNext, null, done, null, null };
 		}
 
 		static equipEntry[] Entries(string prefix, string[] names) {
@@ -207,6 +213,7 @@ namespace StarswarmExample {
 			f.WaveTypes = WaveTypes;
 			f.disableColor = new Color(0.4f, 0.4f, 0.4f, 1f);
 			f.yesnoColor = new Color(0.8f, 0.8f, 0.2f, 1f);
+			// spots 1-4 are the custom waves' ships, 5 and 6 the squadmates, which every type offers
 			f.ShipControls = Spots(panel, "F", 6, (ship, spot) => {
 				FleetsSelect s = Add<FleetsSelect>(ship, x => {
 					x.spotnumber = spot;
@@ -220,7 +227,7 @@ namespace StarswarmExample {
 				s.thisSprite = ship.transform.FindChild("sprite").GetComponent<UISprite>();
 				s.thisback = ship.transform.FindChild("back").GetComponent<UISprite>();
 				s.thisButtons = ship.GetComponentsInChildren<UIButton>();
-			});
+			})[..4];
 			f.TypeLabel = Label(panel, "FTypeLabel");
 			f.NumWavesLabel = Label(panel, "FNumWavesLabel");
 			f.WaveLabel = Label(panel, "FWaveLabel");
@@ -233,8 +240,8 @@ namespace StarswarmExample {
 			Button<Btn_Type>(panel, "FBtn_TypeDown", b => b.control2 = f);
 			Button<btn_NextNumWaves>(panel, "Fbtn_NextNumWaves", b => b.control2 = f);
 			Button<btn_PrevNumWaves>(panel, "Fbtn_PrevNumWaves", b => b.control2 = f);
-			f.yes_btn = Button(panel, "Fbtn_cloneyes").GetComponent<UIButton>();
-			f.no_btn = Button(panel, "Fbtn_cloneno").GetComponent<UIButton>();
+			f.yes_btn = Button<btn_Clonetoggle>(panel, "Fbtn_cloneyes", b => { b.control2 = f; b.yesno = true; }).GetComponent<UIButton>();
+			f.no_btn = Button<btn_Clonetoggle>(panel, "Fbtn_cloneno", b => b.control2 = f).GetComponent<UIButton>();
 			f.yesback = Obj("Fyesback", panel);
 			f.noback = Obj("Fnoback", panel);
 		}

@@ -28,6 +28,7 @@ namespace StarswarmExample {
 			Add<AudioSource>(setup);
 			missionControl_base mc = Add<missionControl_base>(setup, m => m.playercam = main.gameObject);
 			gui.mcontrol = mc;
+			Add<labelFader>(Label(gui.MainGUI.transform, "missionTitle", level).gameObject, f => { f.faderate = 5; f.upTime = 4f; });
 			Add<player_maker>(Obj("player_spawn"), p => p.selfspawn = true);
 			Add<targeter>(Obj("targeter"));
 			Area<perimeter_warning>("perimeter_warning", 250f);
@@ -51,6 +52,7 @@ namespace StarswarmExample {
 				Add<mission_test02>(setup, m => {
 					m.clocklabel = Label(gui.MainGUI.transform, "clocklabel");
 					m.spawner = WarpSpawner("frigate_spawnwarp", new Vector3(0, 0, 150f), false, 1);
+					m.spawner.shiptype = 0;
 				});
 				Place("enemies/enemy_container", new Vector3(-20f, 0, 90f), 2);
 				Place("enemies/enemy_container", new Vector3(20f, 0, 90f), 2);
@@ -171,7 +173,7 @@ namespace StarswarmExample {
 			Off(g.cineGUI);
 			GameObject pause = g.pausepanel = Obj("pausepanel", root);
 			g.message = Label(pause.transform, "message");
-			g.btn_continue = Button<btn_pause>(pause.transform, "btn_continue").GetComponent<UIButton>();
+			g.btn_continue = OnClick(Button(pause.transform, "btn_continue"), g, "PauseToggle");
 			Add<pauseEnable>(pause, p => p.continueButton = g.btn_continue.gameObject);
 			Button<btn_load>(pause.transform, "btn_restart", b => b.reset = true);
 			Button<btn_load>(pause.transform, "btn_menu", b => b.thisscene = "start");
@@ -179,10 +181,11 @@ namespace StarswarmExample {
 			Button<btn_quit>(pause.transform, "btn_quit");
 			Button<btn_settings2>(pause.transform, "btn_settings2");
 			GameObject graphics = Off(Obj("graphicsWindow", root));
+			GameObject settings = g.settingsWindow = Off(Obj("settingsWindow", root));
+			// the settings window sees escape first, so that escape closes only the graphics window while it is open
+			Button<btn_done_settings2>(settings.transform, "btn_done_settings2", b => { b.thiswindow = settings; b.graphicsWindow = graphics; });
 			OnClick(Button(graphics.transform, "btn_graphics_quit"), g, "GraphicsQuit");
 			Button<btn_graphics_cancel>(graphics.transform, "btn_graphics_cancel", b => { b.gameplay = true; b.thiswindow = graphics; });
-			GameObject settings = g.settingsWindow = Off(Obj("settingsWindow", root));
-			Button<btn_done_settings2>(settings.transform, "btn_done_settings2", b => { b.thiswindow = settings; b.graphicsWindow = graphics; });
 			g.btn_invert = Button<btn_invert>(settings.transform, "btn_invert").GetComponentInChildren<UILabel>();
 			g.btn_guides = Button<btn_guides>(settings.transform, "btn_guides").GetComponentInChildren<UILabel>();
 			Button<btn_gamepad>(settings.transform, "btn_gamepad", b => b.padreticle = GameObject.Find("reticle").GetComponent<reticle>());
@@ -190,6 +193,7 @@ namespace StarswarmExample {
 			Add<GUITexture>(stick);
 			joystick js = Add<joystick>(stick, j => j.joyback = Add<GUITexture>(Obj("joyback", null, null, UI)));
 			Button<btn_joystick>(settings.transform, "btn_joystick", b => b.thisstick = js);
+			Button<btn_graphics>(settings.transform, "btn_graphics", b => b.graphicsCheck = graphics);
 			g.loadingpanel = Obj("loadingpanel", root);
 			Add<padtest>(Obj("PadTest"), p => {
 				p.startButtons = new[] { g.btn_continue.gameObject };
@@ -256,7 +260,7 @@ namespace StarswarmExample {
 			CinematicControls cc = Add<CinematicControls>(cine, c => { c.maincam = main; c.mcontrol = mc; c.cineGUI = gui.cineGUI; });
 			cc.cineCams = new GameObject[3];
 			for (int i = 0; i < 3; i++) {
-				Camera cam = Camera("cinecam" + (i + 1), cine.transform);
+				Camera cam = Camera("cinecam" + (i + 1), cine.transform, "MainCamera");
 				cam.enabled = false;
 				cam.transform.position = new Vector3(i * 20f - 20f, 10f, -30f);
 				Add<cineCamControls>(cam.gameObject, c => c.shotTime = 3f);
@@ -264,7 +268,7 @@ namespace StarswarmExample {
 			}
 			mc.cinecon = cc;
 			gui.cineGUI.transform.FindChild("btn_cineskip").GetComponent<btn_cineskip>().lastcam = 2;
-			GameObject navA = Obj("NavA", null, new Vector3(100f, 0, 150f));
+			GameObject navA = Obj("NavA", null, new Vector3(20f, 0, 100f));
 			Renderer(navA);
 			Add<PlayerNav>(navA, p => { p.targetpanel = Prefabs.NavPanel; p.myName = "A"; p.enabled = false; });
 			ship_stats freighter = Place("enemies/enemy_freighter", new Vector3(20f, 0, 20f), 0);
@@ -285,6 +289,7 @@ namespace StarswarmExample {
 				x.damagedship.myName = "UTS Vigilant";
 			});
 			int[] groups = { 3, 3, 4, 4, 5, 4, 0 };
+			int[,] types = { { 0, 0 }, { 2, 0 }, { 3, 0 }, { 2, 2 }, { 0, 0 }, { 1, 1 }, { 2, 1 } };
 			ship_warpspawn[][] sets = new ship_warpspawn[7][];
 			for (int i = 0; i < sets.Length; i++) {
 				bool friendly = i == 6;
@@ -292,7 +297,8 @@ namespace StarswarmExample {
 					WarpSpawner("group" + (i + 1) + "_a", Quaternion.Euler(0, i * 50f, 0) * new Vector3(0, 0, 130f), friendly, groups[i]),
 					WarpSpawner("group" + (i + 1) + "_b", Quaternion.Euler(0, i * 50f + 20f, 0) * new Vector3(0, 0, 140f), friendly, groups[i])
 				};
-				sets[i][0].shiptype = sets[i][1].shiptype = friendly ? 1 : Math.Min(i, 3);
+				sets[i][0].shiptype = types[i, 0];
+				sets[i][1].shiptype = types[i, 1];
 			}
 			m.spawnGroup1 = sets[0]; m.spawnGroup2 = sets[1]; m.spawnGroup3 = sets[2]; m.spawnGroup4 = sets[3];
 			m.spawnGroup5 = sets[4]; m.spawnGroup6 = sets[5]; m.spawnGroup7 = sets[6];
@@ -302,6 +308,8 @@ namespace StarswarmExample {
 			ship.myName = name;
 			ship.tag = "friendly";
 			ship.transform.FindChild("hitbox").gameObject.layer = FriendlyHitbox;
+			AI_weaponshoot guns = ship.GetComponentInChildren<AI_weaponshoot>();
+			if (guns != null) guns.prefabBlast = Prefabs.FriendlyShot.transform;
 		}
 	}
 }

@@ -1,12 +1,13 @@
 // The prefabs that the game loads by path or instantiates: player ships and their menu models, enemy
 // and friendly ships, shots, missiles, mines, effects and target panels. Art is a blank placeholder.
+using System.Collections.Generic;
 using UnityEngine;
 using static StarswarmExample.Build;
 
 namespace StarswarmExample {
 
 	public static class Prefabs {
-		public static GameObject PlayerShot, OverShot, EnemyShot, FriendlyShot, PlayerMissile, EnemyMissile, Beam, Mines,
+		public static GameObject PlayerShot, OverShot, EnemyShot, HeavyShot, FriendlyShot, PlayerMissile, EnemyMissile, FriendlyMissile, Beam, Mines,
 			Explosion, Hit, Shockwave, Aura, TargetPanel, NavPanel;
 
 		// health, shield, size, missile rate, boost for the six player ships
@@ -36,6 +37,7 @@ namespace StarswarmExample {
 				Add<shortlife>(go, s => {
 					s.myParticles = Add<ParticleSystem>(go);
 					s.shieldhit = Obj("shieldhit", go.transform);
+					Add<billboard>(s.shieldhit);
 					s.hullhit = Obj("hullhit", go.transform);
 				});
 				return go;
@@ -59,8 +61,10 @@ namespace StarswarmExample {
 			OverShot = Shot("osrg", FriendlyShots);
 			FriendlyShot = Shot("srg", FriendlyShots);
 			EnemyShot = Shot("isrg", EnemyShots);
-			PlayerMissile = Missile(FriendlyShots, true);
-			EnemyMissile = Missile(EnemyShots, false);
+			HeavyShot = Shot("hrg", EnemyShots);
+			PlayerMissile = Missile("missl", FriendlyShots, true);
+			FriendlyMissile = Missile("missl", FriendlyShots, false);
+			EnemyMissile = Missile("ibomb", EnemyShots, false);
 			Beam = Host.Prefab(null, () => {
 				GameObject go = Obj("particle_beam");
 				Add<LineRenderer>(go);
@@ -130,9 +134,9 @@ namespace StarswarmExample {
 				return go;
 			});
 		}
-		static GameObject Missile(int layer, bool playershot) {
+		static GameObject Missile(string tag, int layer, bool playershot) {
 			return Host.Prefab(null, () => {
-				GameObject go = Obj("missile", null, "missl", layer);
+				GameObject go = Obj("missile", null, tag, layer);
 				Renderer(go);
 				Collider<SphereCollider>(go, true, 0.3f);
 				Add<missileAI>(go, m => { m.playershot = playershot; m.misslBlast = Explosion; m.shockWave = Shockwave; m.damping = 0.02f; });
@@ -166,8 +170,9 @@ namespace StarswarmExample {
 		}
 
 		static dmgtexture[] Damage(GameObject go) {
-			return new[] { new dmgtexture(go, new Texture2D { name = "hull" }, new Texture2D { name = "hull_dmg1" }, new Texture2D { name = "hull_dmg2" }) };
+			return new[] { new dmgtexture(go, Art("hull"), Art("hull_dmg1"), Art("hull_dmg2")) };
 		}
+		static Texture2D Art(string name) { return new Texture2D { name = name }; }
 		static GameObject Shields<T>(GameObject ship, System.Action<T, int> init) where T : MonoBehaviour {
 			GameObject shields = Obj("shields", ship.transform);
 			for (int i = 1; i <= 4; i++) {
@@ -186,7 +191,8 @@ namespace StarswarmExample {
 			Add<AudioSource>(go);
 			Collider<CharacterController>(go, false, s[2]);
 			GameObject hitbox = Obj("hitbox", go.transform, null, Player);
-			Collider<BoxCollider>(hitbox, true, s[2] * 2f);
+			// the hitbox reaches past the hull, so that enemy shots meet it before the ship's controller
+			Collider<BoxCollider>(hitbox, true, s[2] * 2.5f);
 			GameObject guns = Obj("guns", go.transform, new Vector3(0, 0, s[2]));
 			Add<AudioSource>(guns);
 			GameObject flash = Obj("flash", guns.transform);
@@ -201,6 +207,9 @@ namespace StarswarmExample {
 			GameObject trail = Obj("trail", go.transform);
 			Add<TrailRenderer>(trail);
 			Add<boostTrail>(trail);
+			GameObject glow = Obj("glow", go.transform, new Vector3(0, 0, -s[2]));
+			Add<TrailRenderer>(glow);
+			Add<billboard_basic>(glow);
 			GameObject engine = Obj("engine", go.transform);
 			Add<AudioSource>(engine);
 			Add<enginesound>(engine);
@@ -235,14 +244,17 @@ namespace StarswarmExample {
 				w.guns = guns.transform;
 				w.muzzleFlashes = new[] { flash.GetComponent<muzzleFlash>() };
 			});
-			stats.emplacements = new[] {
+			// the missile frigate carries a second missile launcher
+			List<GameObject> emplacements = new List<GameObject> {
 				Emplacement(go, "missiles", 1, PlayerMissile),
 				Emplacement(go, "pbeam", (int)weaptypes.pbeam, Beam),
 				Emplacement(go, "mines", 5, Mines)
 			};
+			if (type == 4) emplacements.Add(Emplacement(go, "missiles2", 1, PlayerMissile));
+			stats.emplacements = emplacements.ToArray();
 			Add<pbeam_check>(stats.emplacements[1], p => { p.enabled = false; p.angmin = -30; p.angmax = 30; p.range = 50; });
 			Add<missile_check>(go);
-			Shields<player_shieldstatus>(go, (q, which) => { q.thisobject = go; q.whichshield = which; });
+			Shields<player_shieldstatus>(go, (q, which) => { q.thisobject = go; q.whichshield = which; q.green = Art("green"); q.yellow = Art("yellow"); q.red = Art("red"); });
 			Add<shipmover_mobile>(go);
 			return go;
 		}
@@ -287,7 +299,13 @@ namespace StarswarmExample {
 				st.myName = shipName ?? name;
 			});
 			Add<hitbox_AI>(hitbox, h => h.myShip = stats);
-			Shields<shieldstatus>(go, (q, which) => { q.thisobject = go; q.whichshield = which; });
+			Shields<shieldstatus>(go, (q, which) => {
+				q.thisobject = go;
+				q.whichshield = which;
+				q.greenlg = q.greensm = Art("green");
+				q.yellowlg = q.yellowsm = Art("yellow");
+				q.redlg = q.redsm = Art("red");
+			});
 			if (mobile) {
 				GameObject exhaust = Obj("exhaust", go.transform);
 				ship_AI ai = Add<ship_AI>(go, a => {
@@ -301,7 +319,7 @@ namespace StarswarmExample {
 				if (type >= 2 && type <= 4) {
 					GameObject launcher = Obj("launcher", go.transform);
 					Add<AudioSource>(launcher);
-					Add<AI_missileshoot>(launcher, m => { m.shipscript = ai; m.missile = (enemy ? EnemyMissile : PlayerMissile).transform; });
+					Add<AI_missileshoot>(launcher, m => { m.shipscript = ai; m.missile = (enemy ? EnemyMissile : FriendlyMissile).transform; });
 				}
 			} else {
 				Add<AI_stationary_new>(go, a => a.immobile = type == 6);
@@ -311,7 +329,7 @@ namespace StarswarmExample {
 				Add<AudioSource>(guns);
 				Add<AI_weaponshoot>(guns, w => {
 					w.shipscript = stats;
-					w.prefabBlast = (enemy ? EnemyShot : FriendlyShot).transform;
+					w.prefabBlast = (enemy ? (type >= 2 && type != 7 ? HeavyShot : EnemyShot) : FriendlyShot).transform;
 					w.guns = guns.transform;
 					w.angmin = -60;
 					w.angmax = 60;
