@@ -26,7 +26,10 @@ namespace StarswarmExample {
 
 		public static GameObject Obj(string name, Transform parent = null, string tag = null, int layer = 0) {
 			GameObject go = new GameObject(name);
-			if (parent != null) go.transform.parent = parent;
+			if (parent != null) {
+				go.transform.parent = parent;
+				go.transform.localPosition = Vector3.zero;
+			}
 			if (tag != null) go.tag = tag;
 			go.layer = layer;
 			return go;
@@ -105,6 +108,12 @@ namespace StarswarmExample {
 			Renderer r = Add<Renderer>(go);
 			r.enabled = enabled;
 			return r;
+		}
+
+		// A scene's own ambient light, which its load restores and brightness then adjusts.
+		public static void Brightness() {
+			RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
+			Add<brightness>(Obj("brightness"));
 		}
 
 		// The settings object that global_maker makes once and keeps across scenes.

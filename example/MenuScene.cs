@@ -14,9 +14,7 @@ namespace StarswarmExample {
 			// the gamepad manager, early in the scene: it reads escape before the help window's close button
 			padtest pad = Add<padtest>(Obj("PadTest"), p => p.startmenu = true);
 			Add<AudioSource>(Obj("musicSource", null, "musicSource"));
-			// the scene's own ambient light, which a load restores and brightness then adjusts
-			RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
-			Add<brightness>(Obj("brightness"));
+			Brightness();
 			Add<shipviewer>(Obj("shipviewer"));
 			Transform root = Obj("UI Root", null, new Vector3(0, 10000, 0)).transform;
 			Camera guiCam = Camera("guiCam", root, null, true);
@@ -163,16 +161,12 @@ namespace StarswarmExample {
 
 		static void EncounterPanel(Transform panel) {
 			Encounter_Control e = Add<Encounter_Control>(Obj("Encounter_Control", panel));
-			e.EncTypes = new[] { "Standard", "Hard", "Custom" };
-			e.WaveTypes = WaveTypes;
-			e.disableColor = new Color(0.4f, 0.4f, 0.4f, 1f);
-			e.yesnoColor = new Color(0.8f, 0.8f, 0.2f, 1f);
 			e.ShipControls = Spots(panel, "E", 3, (ship, spot) => {
 				EnemySelect s = Add<EnemySelect>(ship, x => {
 					x.spotnumber = spot;
 					x.EShipNames = new[] { "Frigate", "Destroyer", "Cruiser", "Battlecruiser", "Dreadnaught", "None" };
 					x.ESpriteNames = Array.ConvertAll(x.EShipNames, n => "e_" + n.ToLowerInvariant());
-					x.disableColor = e.disableColor;
+					x.disableColor = Disabled;
 				});
 				Button<ESelect_next>(ship.transform, "next", b => b.thiscontrol = s);
 				Button<ESelect_prev>(ship.transform, "prev", b => b.thiscontrol = s);
@@ -181,22 +175,7 @@ namespace StarswarmExample {
 				s.thisback = ship.transform.FindChild("back").GetComponent<UISprite>();
 				s.thisButtons = ship.GetComponentsInChildren<UIButton>();
 			});
-			e.TypeLabel = Label(panel, "ETypeLabel");
-			e.NumWavesLabel = Label(panel, "ENumWavesLabel");
-			e.WaveLabel = Label(panel, "EWaveLabel");
-			e.CustomLabels = new[] { e.WaveLabel };
-			e.CustomButtons = new[] {
-				Button<btn_NextWave>(panel, "Ebtn_NextWave", b => b.control = e).GetComponent<UIButton>(),
-				Button<btn_PrevWave>(panel, "Ebtn_PrevWave", b => b.control = e).GetComponent<UIButton>()
-			};
-			Button<Btn_Type>(panel, "EBtn_TypeUp", b => { b.control = e; b.up = true; });
-			Button<Btn_Type>(panel, "EBtn_TypeDown", b => b.control = e);
-			Button<btn_NextNumWaves>(panel, "Ebtn_NextNumWaves", b => b.control = e);
-			Button<btn_PrevNumWaves>(panel, "Ebtn_PrevNumWaves", b => b.control = e);
-			e.yes_btn = Button<btn_Clonetoggle>(panel, "Ebtn_cloneyes", b => { b.control = e; b.yesno = true; }).GetComponent<UIButton>();
-			e.no_btn = Button<btn_Clonetoggle>(panel, "Ebtn_cloneno", b => b.control = e).GetComponent<UIButton>();
-			e.yesback = Obj("Eyesback", panel);
-			e.noback = Obj("Enoback", panel);
+			SetupControls(panel, "E", e, null);
 			Locations l = Add<Locations>(Obj("Locations", panel), x => {
 				x.LocationNames = new[] { "Nebula", "Asteroid Field", "Gas Giant" };
 				x.LocationSprites = new[] { "loc_nebula", "loc_asteroids", "loc_gasgiant" };
@@ -209,17 +188,13 @@ namespace StarswarmExample {
 
 		static void FleetPanel(Transform panel) {
 			Fleet_Control f = Add<Fleet_Control>(Obj("Fleet_Control", panel));
-			f.EncTypes = new[] { "Standard", "Hard", "Custom" };
-			f.WaveTypes = WaveTypes;
-			f.disableColor = new Color(0.4f, 0.4f, 0.4f, 1f);
-			f.yesnoColor = new Color(0.8f, 0.8f, 0.2f, 1f);
 			// spots 1-4 are the custom waves' ships, 5 and 6 the squadmates, which every type offers
 			f.ShipControls = Spots(panel, "F", 6, (ship, spot) => {
 				FleetsSelect s = Add<FleetsSelect>(ship, x => {
 					x.spotnumber = spot;
 					x.FShipNames = spot <= 4 ? new[] { "Frigate", "Destroyer", "Cruiser", "Battlecruiser", "Dreadnaught", "None" } : new[] { "Frigate", "Cruiser", "Battleship", "None" };
 					x.FSpriteNames = Array.ConvertAll(x.FShipNames, n => "f_" + n.ToLowerInvariant());
-					x.disableColor = f.disableColor;
+					x.disableColor = Disabled;
 				});
 				Button<FSelect_next>(ship.transform, "next", b => b.thiscontrol = s);
 				Button<FSelect_prev>(ship.transform, "prev", b => b.thiscontrol = s);
@@ -228,22 +203,35 @@ namespace StarswarmExample {
 				s.thisback = ship.transform.FindChild("back").GetComponent<UISprite>();
 				s.thisButtons = ship.GetComponentsInChildren<UIButton>();
 			})[..4];
-			f.TypeLabel = Label(panel, "FTypeLabel");
-			f.NumWavesLabel = Label(panel, "FNumWavesLabel");
-			f.WaveLabel = Label(panel, "FWaveLabel");
-			f.CustomLabels = new[] { f.WaveLabel };
-			f.CustomButtons = new[] {
-				Button<btn_NextWave>(panel, "Fbtn_NextWave", b => b.control2 = f).GetComponent<UIButton>(),
-				Button<btn_PrevWave>(panel, "Fbtn_PrevWave", b => b.control2 = f).GetComponent<UIButton>()
+			SetupControls(panel, "F", null, f);
+		}
+
+		static readonly Color Disabled = new Color(0.4f, 0.4f, 0.4f, 1f);
+
+		// The type, wave count, wave and clone controls both setup panels hold, on whichever control it has.
+		static void SetupControls(Transform panel, string prefix, Encounter_Control e, Fleet_Control f) {
+			dynamic c = (object)e ?? f;
+			c.EncTypes = new[] { "Standard", "Hard", "Custom" };
+			c.WaveTypes = WaveTypes;
+			c.disableColor = Disabled;
+			c.yesnoColor = new Color(0.8f, 0.8f, 0.2f, 1f);
+			UILabel wave = Label(panel, prefix + "WaveLabel");
+			c.TypeLabel = Label(panel, prefix + "TypeLabel");
+			c.NumWavesLabel = Label(panel, prefix + "NumWavesLabel");
+			c.WaveLabel = wave;
+			c.CustomLabels = new[] { wave };
+			c.CustomButtons = new[] {
+				Button<btn_NextWave>(panel, prefix + "btn_NextWave", b => { b.control = e; b.control2 = f; }).GetComponent<UIButton>(),
+				Button<btn_PrevWave>(panel, prefix + "btn_PrevWave", b => { b.control = e; b.control2 = f; }).GetComponent<UIButton>()
 			};
-			Button<Btn_Type>(panel, "FBtn_TypeUp", b => { b.control2 = f; b.up = true; });
-			Button<Btn_Type>(panel, "FBtn_TypeDown", b => b.control2 = f);
-			Button<btn_NextNumWaves>(panel, "Fbtn_NextNumWaves", b => b.control2 = f);
-			Button<btn_PrevNumWaves>(panel, "Fbtn_PrevNumWaves", b => b.control2 = f);
-			f.yes_btn = Button<btn_Clonetoggle>(panel, "Fbtn_cloneyes", b => { b.control2 = f; b.yesno = true; }).GetComponent<UIButton>();
-			f.no_btn = Button<btn_Clonetoggle>(panel, "Fbtn_cloneno", b => b.control2 = f).GetComponent<UIButton>();
-			f.yesback = Obj("Fyesback", panel);
-			f.noback = Obj("Fnoback", panel);
+			Button<Btn_Type>(panel, prefix + "Btn_TypeUp", b => { b.control = e; b.control2 = f; b.up = true; });
+			Button<Btn_Type>(panel, prefix + "Btn_TypeDown", b => { b.control = e; b.control2 = f; });
+			Button<btn_NextNumWaves>(panel, prefix + "btn_NextNumWaves", b => { b.control = e; b.control2 = f; });
+			Button<btn_PrevNumWaves>(panel, prefix + "btn_PrevNumWaves", b => { b.control = e; b.control2 = f; });
+			c.yes_btn = Button<btn_Clonetoggle>(panel, prefix + "btn_cloneyes", b => { b.control = e; b.control2 = f; b.yesno = true; }).GetComponent<UIButton>();
+			c.no_btn = Button<btn_Clonetoggle>(panel, prefix + "btn_cloneno", b => { b.control = e; b.control2 = f; }).GetComponent<UIButton>();
+			c.yesback = Obj(prefix + "yesback", panel);
+			c.noback = Obj(prefix + "noback", panel);
 		}
 
 		// The ship spots of a setup panel: a name, a sprite and a backing each, and their selector.

@@ -13,12 +13,15 @@ namespace StarswarmExample {
 		public static void Build(string level) {
 			GlobalMaker();
 			Add<AudioSource>(Obj("musicSource", null, "musicSource"));
-			Add<brightness>(Obj("brightness"));
+			Brightness();
 			Renderer(Obj("guides", null, "guides"));
 			Camera main = Camera("MainCamera", Obj("camrig").transform, "MainCamera");
 			main.transform.localPosition = new Vector3(0, 0.25f, -1f);
 			camera_control_alt2 rig = Add<camera_control_alt2>(main.transform.parent.gameObject);
-			Add<skycam>(Camera("skycam", null).gameObject);
+			Camera sky = Camera("skycam", null);
+			Add<skycam>(sky.gameObject);
+			Add<billboard_sky>(Renderer(Obj("sun", null, new Vector3(0, 200f, 600f))).gameObject, b => b.skycam = sky.transform);
+			Add<dustview>(Renderer(Obj("dustcloud", null, new Vector3(0, 0, 80f))).gameObject);
 			GameObject dust = Obj("dust");
 			ParticleSystem[] sizes = { Add<ParticleSystem>(Obj("dust_s", dust.transform)), Add<ParticleSystem>(Obj("dust_m", dust.transform)), Add<ParticleSystem>(Obj("dust_l", dust.transform)) };
 			Add<particlefollow>(dust, p => p.particlesizes = sizes);
@@ -225,6 +228,8 @@ namespace StarswarmExample {
 			go.transform.position = position;
 			go.transform.rotation = Quaternion.LookRotation(-position);
 			Collider<SphereCollider>(go, true, 5f);
+			Renderer(go);
+			Add<editor_guide>(go);
 			Transform entry = Obj("entrypoint", go.transform, new Vector3(0, 0, -60f)).transform;
 			return Add<ship_warpspawn>(go, w => { w.entrypoint = entry; w.friendly = friendly; w.group = group; });
 		}
@@ -279,6 +284,8 @@ namespace StarswarmExample {
 			ship_stats station = Place("enemies/enemy_gunplatform", new Vector3(0, 0, 40f), 0);
 			Friendly(station, "Station");
 			station.objective = true;
+			GameObject dolly = Obj("dolly", Add<rotate_new>(Obj("dollypivot", null, station.transform.position), r => r.rotspeed = 10f).transform, new Vector3(0, 10f, -40f));
+			Add<camlook>(cc.cineCams[2], l => { l.camlookat = station.transform; l.cammove = dolly.transform; });
 			mission_test04 m = Add<mission_test04>(setup, x => {
 				x.freighter = freighter.gameObject;
 				x.freighterNav = navA;

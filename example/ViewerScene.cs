@@ -25,7 +25,7 @@ namespace StarswarmExample {
 			GameObject scroll = Obj("infoScroll", info.transform);
 			GameObject diagrams = Obj("diagrams", root);
 			shipswap s = Add<shipswap>(Obj("SwapControl", root), x => {
-				x.shiptext = Resources.Load<TextAsset>("textFiles/viewer_ships");
+				x.shiptext = Resources.Load<TextAsset>("textFiles/help_ships");
 				x.shipTarget = target.transform;
 				x.shipName = Label(root, "shipName");
 				x.shipInfo = Label(scroll.transform, "shipInfo");

@@ -580,6 +580,23 @@ public class CombatTests {
 	}
 
 	[Fact]
+	public void J33_SceneEffectsFaceTheSkyShowNearDustHideGuidesAndTrackTheStation() {
+		Mission("tut00");
+		Assert.False(Get<Renderer>("enemy_spawnwarp1").enabled);
+		Transform sun = Find("sun").transform;
+		Assert.True(Facing(sun, Find("skycam").transform) < -0.99f);
+		Assert.False(Get<Renderer>("dustcloud").enabled);
+		Find("dustcloud").transform.position = new Vector3(0, 0, 30f);
+		Host.Step();
+		Assert.True(Get<Renderer>("dustcloud").enabled);
+		Mission("test04");
+		Host.Run(6.5f);
+		Transform cam = Find("CineCams/cinecam3").transform;
+		Assert.True(Vector3.Distance(cam.position, Find("dolly").transform.position) < 0.01f);
+		Assert.True(Facing(cam, Get<mission_test04>("mission_setup").station.transform) > 0.99f);
+	}
+
+	[Fact]
 	public void J33_EffectsGrowFadeMoveAndEnd() {
 		Mission("tut00");
 		GameObject wave = (GameObject)Object.Instantiate(Prefabs.Shockwave, new Vector3(0, 0, 50f), Quaternion.identity);
