@@ -115,7 +115,7 @@ namespace UnityEngine {
 
 		// Serialized defaults: arrays and lists empty, strings "", [Serializable] classes created.
 		static bool Serialized(FieldInfo f) {
-			return !f.IsStatic && !f.IsNotSerialized && !f.IsLiteral && !f.IsInitOnly
+			return !f.IsStatic && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsLiteral && !f.IsInitOnly
 				&& (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
 		}
 		static IEnumerable<FieldInfo> Fields(Type type) {
@@ -126,7 +126,7 @@ namespace UnityEngine {
 			}
 		}
 		static bool SerializableClass(Type t) {
-			return t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && t != typeof(string)
+			return t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t) && t != typeof(string)
 				&& !typeof(Delegate).IsAssignableFrom(t) && !t.IsArray && !t.IsGenericType;
 		}
 		internal static void Defaults(object obj, int depth) {
