@@ -38,7 +38,7 @@ namespace UnityEngine {
 		internal static bool building, buildingAsset;
 		internal static string pendingLevel;
 		internal static int frame;
-		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		internal static IEnumerable<GameObject> Live() {
 			foreach (GameObject go in objects.ToArray()) {
@@ -54,7 +54,7 @@ namespace UnityEngine {
 
 		// Scripts' messages, found by name at any visibility on the most derived class that declares them.
 		static MethodInfo Find(Type type, string name, int args) {
-			string key = type.FullName + "." + name + "/" + args;
+			(Type, string, int) key = (type, name, args);
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
