@@ -76,6 +76,14 @@ public class MenuTests {
 		Assert.Equal("Battleship\nParticle Beam - Overcharge", Text("pshipInfoLabel"));
 		Assert.Equal("mini_2(Clone)", Get<shipviewer>("shipviewer").theship.name);
 		Assert.Single(Find("shipviewer").GetComponentsInChildren<skinControl>());
+
+		Click("btn_mission_tut00");
+		Click("btn_NextShip");
+		Click("btn_NextShip");
+		Assert.Equal(4, globalvariables.shiptype);
+		Click("btn_mission_surv00");
+		Assert.Equal(0, globalvariables.shiptype);
+		Assert.Equal("mini_0(Clone)", Get<shipviewer>("shipviewer").theship.name);
 	}
 
 	[Fact]

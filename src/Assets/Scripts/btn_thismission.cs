@@ -22,6 +22,7 @@ public class btn_thismission : MonoBehaviour {
 	void OnClick () {
 		control.SetMission(mymission,showSetup,missionstring, menuState);
 		control.allowedShips = allowedships;
+		control.CheckShip();
 		
 		//changin that scren thang
 		if (statechanger != null) {
