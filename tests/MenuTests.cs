@@ -384,6 +384,8 @@ public class MenuTests {
 		Assert.Equal("2", Text("FWaveLabel"));
 		Assert.Equal(1, globalvariables.fenc_waves[1].a);
 		Assert.Equal(0, globalvariables.fenc_waves[1].d);
+		Click("FShip4/prev");
+		Assert.Equal(20, globalvariables.fenc_waves[1].d);
 		Click("FShip5/next");
 		Click("FShip6/prev");
 		Assert.Equal("Cruiser", Text("FShip5/name"));

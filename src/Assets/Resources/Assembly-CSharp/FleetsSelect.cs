@@ -46,18 +46,24 @@ public class FleetsSelect : MonoBehaviour {
 			waves[currwave] = currship;
 			if(currship <= highestShip){
 				globalvariables.fenc_waves[currwave].b = currship;
+			}else{
+				globalvariables.fenc_waves[currwave].b = 20;
 			}
 			break;
 		case 3:
 			waves[currwave] = currship;
 			if(currship <= highestShip){
 				globalvariables.fenc_waves[currwave].c = currship;
+			}else{
+				globalvariables.fenc_waves[currwave].c = 20;
 			}
 			break;
 		case 4:
 			waves[currwave] = currship;
 			if(currship <= highestShip){
 				globalvariables.fenc_waves[currwave].d = currship;
+			}else{
+				globalvariables.fenc_waves[currwave].d = 20;
 			}
 			break;
 		case 5:
