@@ -251,6 +251,9 @@ public class MissionTests {
 			Assert.Equal("The freighter is away! Thank you, captain.", Message);
 			Assert.EndsWith("Nav A(complete),", Objectives);
 
+			Assert.True(Host.RunUntil(() => { KillEnemies(); return m.eventctr >= 12; }, 200f, 0.2f));
+			Host.Run(1f, 0.1f);
+			Assert.False(globalvariables.mission_success);
 			Assert.True(Host.RunUntil(() => { KillEnemies(); return globalvariables.mission_success; }, 200f, 0.2f));
 			Assert.Equal(1f, m.stationHealth.value);
 			Host.Run(10f);

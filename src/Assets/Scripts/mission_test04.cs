@@ -232,13 +232,6 @@ public class mission_test04 : MonoBehaviour
             eventctr++;
         }
 
-        if (Time.time > freighterTime + 155 && eventctr == 11)
-        {
-            spawnGroup(spawnGroup6);
-            eventctr++;
-        }
-
-
         if (eventctr==12 && mcontrol.enemies.Count <= 0)
         {
             //final enemy group comes in a little bit later
@@ -247,6 +240,13 @@ public class mission_test04 : MonoBehaviour
 			endTime = Time.time;
             eventctr++;			
         }
+
+        if (Time.time > freighterTime + 155 && eventctr == 11)
+        {
+            spawnGroup(spawnGroup6);
+            eventctr++;
+        }
+
 		
 		if(eventctr==13 && Time.time > endTime+4)
 		{
