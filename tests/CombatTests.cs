@@ -178,18 +178,24 @@ public class CombatTests {
 		Assert.False(booster.boosting);
 		Axis("speed", 1f, 1.1f);
 		Key("f");
+		shipmover_mobile mover = Player.GetComponent<shipmover_mobile>();
 		Assert.Equal(3f * 2.8f, Gui.speed, 3);
+		Assert.Equal(mover.normturn * 0.3f, mover.turnspeed, 3);
 		Assert.True(Find(Player.name + "/trail").GetComponent<TrailRenderer>().enabled);
 		Assert.Equal(booster.yellow1, booster.myBar.foregroundWidget.color);
 		Host.Run(1f);
 		Assert.Equal(0.5f, booster.myBar.value, 1);
 		Host.Run(1.1f);
 		Assert.False(booster.boosting);
+		Assert.Equal(mover.normturn, mover.turnspeed);
 		Assert.Equal(3f, Gui.speed, 3);
 		Assert.False(Find(Player.name + "/trail").GetComponent<TrailRenderer>().enabled);
 
+		speedslider.boosting = true; // as a mission left while boosting leaves it
 		Mission("tut00", ship: 5, weap: "w02", equip: "e03");
 		Key("h");
+		mover = Player.GetComponent<shipmover_mobile>();
+		Assert.Equal(mover.normturn, mover.turnspeed);
 		Assert.Contains("Pow! Pow! Zap!", Host.Log);
 		playerstats ps = Player.GetComponent<playerstats>();
 		equippable overshield = Gui.eManager.equipment[1];

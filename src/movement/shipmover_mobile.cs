@@ -42,6 +42,7 @@ public class shipmover_mobile : MonoBehaviour {
         control = GameObject.Find("NGUI_Main").GetComponent<GUI_Gameplay>();
         playership = GetComponent<CharacterController>();
 		normturn = turnspeed;
+		speedslider.boosting = false;
 	
         Quaternion rotation = Quaternion.Euler(y, x, z);
         transform.rotation = rotation;

@@ -17,6 +17,7 @@ public class equippable_booster : equippable {
 		if (this.speedslider.value > 0 && !boosting)
 		{
 			boosting = true;
+			global::speedslider.boosting = true;
 			boostaudio.audio.Play();
 		}
 		else if (boosting)
@@ -83,6 +84,7 @@ public class equippable_booster : equippable {
 	
 	void disable (){
 		boosting = false;
+		global::speedslider.boosting = false;
 		if (boostTrails){
 			foreach (boostTrail _trail in bTrails){
 				_trail.disengage();	
