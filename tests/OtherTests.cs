@@ -266,6 +266,7 @@ public class OtherTests {
 	public void J38_FailureShowsNotesMedalHoldsPanelMenuReturnsAndScoreClearClears() {
 		Start("post_mission");
 		PlayerPrefs.SetInt("scoreSurv03", 900);
+		PlayerPrefs.Save();
 		globalvariables.mission_notes = "BONUS: lost";
 		globalvariables.mission_medal = true;
 		EndMission("test01", false, 30f);
@@ -281,6 +282,11 @@ public class OtherTests {
 		Assert.False(PlayerPrefs.HasKey("scoreSurv03"));
 		Assert.True(Click("UI Root/scorepanel/btn_menu"));
 		Assert.Equal("start", Application.loadedLevelName);
+		Host.Step();
+		Assert.True(Click("btn_squit"));
+		Assert.True(Host.QuitRequested);
+		Start("start", keepPrefs: true);
+		Assert.False(PlayerPrefs.HasKey("scoreSurv03"));
 	}
 
 	[Fact]

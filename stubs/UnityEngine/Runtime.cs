@@ -65,7 +65,8 @@ namespace UnityEngine {
 		public static RuntimePlatform platform { get { return platformNow; } }
 		public static string loadedLevelName { get; internal set; }
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
-		public static void Quit() { quitRequested = true; }
+		// Unity writes the preferences when the application quits.
+		public static void Quit() { quitRequested = true; PlayerPrefs.Save(); }
 	}
 
 	public static class Debug {
