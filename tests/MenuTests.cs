@@ -13,12 +13,13 @@ public class MenuTests {
 		Start("start");
 		Click("btn_settings");
 		Click("btn_invert");
+		Click("btn_guides");
 		Click("btn_gamepad");
 		Click("btn_graphics");
 		Click("btn_done_settings");
 		Click("btn_NextShip");
 		Click("btn_skinnext");
-		globalvariables.invert = globalvariables.gamepad = globalvariables.lowgraphs = globalvariables.idlestick = false;
+		globalvariables.invert = globalvariables.guide = globalvariables.gamepad = globalvariables.lowgraphs = globalvariables.idlestick = false;
 
 		Start("start", keepPrefs: true);
 		globalvariables first = globalvariables.myself;
@@ -27,8 +28,7 @@ public class MenuTests {
 
 		Assert.Single(GameObject.FindGameObjectsWithTag("globalsettings"));
 		Assert.Same(first, globalvariables.myself);
-		Assert.True(globalvariables.invert && globalvariables.gamepad && globalvariables.lowgraphs);
-		Assert.False(globalvariables.guide);
+		Assert.True(globalvariables.invert && globalvariables.guide && globalvariables.gamepad && globalvariables.lowgraphs);
 		Assert.True(globalvariables.idlestick);
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
 		Assert.Equal(new[] { 0, 1, 0, 0, 0, 0 }, globalvariables.myself.shipSkins);

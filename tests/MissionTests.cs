@@ -113,11 +113,11 @@ public class MissionTests {
 	public void J17_ThreeWavesFromTheFarthestSpawnersThenSuccess() {
 		Start("test01");
 		Host.Run(0.5f);
-		Vector3 p = Mc.player.transform.position;
-		string[] farthest = Enumerable.Range(1, 6).Select(i => GameObject.Find("enemy_spawnwarp" + i))
-			.OrderByDescending(s => Vector3.Distance(s.transform.position, p)).Take(3).Select(s => s.name).OrderBy(n => n).ToArray();
 		mission_test01 m = Get<mission_test01>("mission_setup");
 		for (int wave = 1; wave <= 3; wave++) {
+			Vector3 p = Mc.player.transform.position;
+			string[] farthest = Enumerable.Range(1, 6).Select(i => GameObject.Find("enemy_spawnwarp" + i))
+				.OrderByDescending(s => Vector3.Distance(s.transform.position, p)).Take(3).Select(s => s.name).OrderBy(n => n).ToArray();
 			wave w = m.waves[wave - 1];
 			Assert.Equal(wave, m.currentwave);
 			Assert.Equal(Types(w.a, w.b, w.c), Types(Mc.enemies));
@@ -126,6 +126,8 @@ public class MissionTests {
 				Kill(Friendly(0));
 				Assert.Equal("Friendly ship destroyed!", Message);
 			}
+			// the next waves are drawn from where the player is now, halfway out to spawner 6
+			if (wave == 1) Mc.player.transform.position = GameObject.Find("enemy_spawnwarp6").transform.position * 0.5f;
 			KillEnemies();
 			Host.Run(0.2f);
 			if (wave < 3) Assert.Equal("More enemy ships have entered the area!", Message);
@@ -397,18 +399,34 @@ public class MissionTests {
 		AssertEndsIn(true, 6f);
 	}
 
+	// A one-wave fleet encounter started from the menu: the player's ship, the type and both squadmates chosen by their buttons.
+	static string FleetWave(int nextShips, bool hard, params string[] squadmateClicks) {
+		Start("start");
+		Click("btn_mission_fe00");
+		for (int i = 0; i < nextShips; i++) Click("btn_NextShip");
+		if (hard) Click("FBtn_TypeUp");
+		Click("Fbtn_PrevNumWaves");
+		Click("Fbtn_PrevNumWaves");
+		foreach (string c in squadmateClicks) {
+			Click("FShip5/" + c);
+			Click("FShip6/" + c);
+		}
+		Click("btn_panel3");
+		Click("btn_setupstart");
+		Host.Run(0.5f);
+		return Types(Mc.enemies);
+	}
+
 	[Fact]
 	public void J23_FleetValueSetsTheWaveAndAnUnknownSquadmateIsLeftOut() {
-		Start("fe00");
-		globalvariables.squadmate1 = 2;
-		globalvariables.squadmate2 = 3;
-		globalvariables.fenc_ishard = true;
-		globalvariables.fenc_numwaves = 1;
-		Restart("fe00");
-		Assert.Contains("Allied Fleet Value is 6", Host.Log);
-		Assert.Equal("ucte_battleship(Clone)", Mc.wingmen[0].name);
+		// a frigate alone, squadmates "None": fleet value 1, getWave's tables 1-2
+		Assert.Contains(FleetWave(0, false, "prev"), new[] { "0", "5", "1", "0,0", "2", "5,5" });
+		Assert.Contains("Allied Fleet Value is 1", Host.Log);
 		Assert.Null(Mc.wingmen[1]);
-		Assert.NotEmpty(Mc.enemies);
+		// a battleship and two battleship squadmates, hard: fleet value 3 + 3 + 3 + 2, tables 10-12
+		Assert.Contains(FleetWave(2, true, "next", "next"), new[] { "0,1,4", "1,1,2,3", "3,4", "0,1,1,4", "2,2,4", "1,1,3,3", "2,3,3", "3,3,3", "4,4", "2,2,2,3" });
+		Assert.Contains("Allied Fleet Value is 11", Host.Log);
+		Assert.Equal("ucte_battleship(Clone)", Mc.wingmen[0].name);
 		KillEnemies();
 		AssertEndsIn(true, 6f);
 	}
