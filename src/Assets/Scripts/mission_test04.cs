@@ -246,7 +246,6 @@ public class mission_test04 : MonoBehaviour
             spawnGroup(spawnGroup6);
             eventctr++;
         }
-
 		
 		if(eventctr==13 && Time.time > endTime+4)
 		{
