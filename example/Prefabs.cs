@@ -139,7 +139,7 @@ namespace StarswarmExample {
 				GameObject go = Obj("missile", null, tag, layer);
 				Renderer(go);
 				Collider<SphereCollider>(go, true, 0.3f);
-				Add<missileAI>(go, m => { m.playershot = playershot; m.misslBlast = Explosion; m.shockWave = Shockwave; m.damping = 0.02f; });
+				Add<missileAI>(go, m => { m.playershot = playershot; m.misslBlast = Explosion; m.shockWave = Shockwave; m.damping = 3f; });
 				return go;
 			});
 		}

@@ -145,6 +145,13 @@ public class CombatTests {
 		Assert.Equal(w.green1, w.myBar.foregroundWidget.color);
 		Assert.True(Host.RunUntil(() => target.health < 40f, 5f));
 		Assert.Equal(40f - 2 * 7f * 1.25f, target.health, 3);
+
+		// a missile fired a minute later turns toward its target as gradually as the first
+		Host.Run(60f);
+		GameObject missile = (GameObject)Object.Instantiate(Prefabs.EnemyMissile, new Vector3(0, 0, 20f), Quaternion.identity);
+		missile.GetComponent<missileAI>().mytarget = Player;
+		Host.Run(0.9f);
+		Assert.True(Facing(missile.transform, Player.transform) < 0.9f);
 	}
 
 	[Fact]
@@ -192,11 +199,17 @@ public class CombatTests {
 		Assert.False(Find(Player.name + "/trail").GetComponent<TrailRenderer>().enabled);
 
 		speedslider.boosting = true; // as a mission left while boosting leaves it
-		Mission("tut00", ship: 5, weap: "w02", equip: "e03");
+		Mission("tut00", ship: 5, weap: "w04", equip: "e03");
 		Key("h");
 		mover = Player.GetComponent<shipmover_mobile>();
 		Assert.Equal(mover.normturn, mover.turnspeed);
 		Assert.Contains("Pow! Pow! Zap!", Host.Log);
+		// a held shoulder button or trigger uses the first slot once
+		Host.Press("JoyButton6");
+		Host.Run(0.1f);
+		Host.Release("JoyButton6");
+		Axis("Axis7", 1f, 0.1f);
+		Assert.Equal(3, Host.Log.Count(m => m == "Pow! Pow! Zap!"));
 		playerstats ps = Player.GetComponent<playerstats>();
 		equippable overshield = Gui.eManager.equipment[1];
 		Renderer mesh = Find(Player.name + "/overshield/povershield").GetComponent<Renderer>();
@@ -216,12 +229,14 @@ public class CombatTests {
 
 		Mission("tut00", equip: "e04");
 		ps = Player.GetComponent<playerstats>();
-		Shoot(Prefabs.EnemyShot, new Vector3(0, 0, 5f), Player.transform);
+		for (int i = 0; i < 7; i++) Shoot(Prefabs.EnemyShot, new Vector3(0, 0, 5f), Player.transform);
 		Host.Run(1.5f);
 		Key("f");
 		Assert.Equal(3f, ps.shieldboost);
-		Assert.True(Host.RunUntil(() => ps.shield1 > 28f, 4f));
-		Assert.Equal(28f + 4f * 3f, ps.shield1);
+		Assert.True(Host.RunUntil(() => ps.shield1 > 16f, 4f));
+		Assert.Equal(16f + 4f * 3f, ps.shield1);
+		Assert.True(Host.RunUntil(() => ps.shield1 > 28f, 4.1f));
+		Assert.Equal(ps.shield, ps.shield1);
 		Key("f");
 		Assert.Equal(1f, ps.shieldboost);
 	}
@@ -343,7 +358,7 @@ public class CombatTests {
 		Assert.Equal(0f, s.shield1);
 		Assert.True(Host.RunUntil(() => s.shield1 > 0f, 4.1f));
 		Assert.Equal(4f, s.shield1);
-		Assert.Equal(30f - 1.2f + 4f, s.shield3, 3);
+		Assert.Equal(30f, s.shield3);
 	}
 
 	[Fact]

@@ -82,6 +82,10 @@ public class OtherTests {
 
 		Hit(ship.gameObject, "missl", Vector3.forward);
 		Assert.Equal(new[] { 0f, 5f, 5f, 5f, 17.5f }, new[] { ship.shield1, ship.shield2, ship.shield3, ship.shield4, ship.health });
+		// a trigger that is no weapon neither hurts the ship nor is destroyed
+		Hit(ship.gameObject, "Untagged", Vector3.forward);
+		Assert.Equal(17.5f, ship.health);
+		Assert.NotNull(GameObject.Find("Untagged"));
 		Hit(ship.gameObject, "missl", Vector3.forward);
 		Hit(ship.gameObject, "missl", Vector3.forward);
 		Host.Step();
@@ -110,6 +114,10 @@ public class OtherTests {
 		Assert.False(Host.RunUntil(() => guns.weapready, 7.5f, 0.1f));
 		Assert.True(Host.RunUntil(() => guns.weapready, 1f, 0.1f));
 		Assert.False(ship.aura.activeSelf);
+		// a shot on a standing shield leaves its spark for the spark's lifespan
+		Hit(ship.gameObject, "srg", Vector3.forward);
+		Host.Step();
+		Assert.NotNull(GameObject.Find("hit(Clone)"));
 	}
 
 	// J35/J36: the old touch-screen objects, as their scenes held them.

@@ -99,17 +99,17 @@ public class weaponshoot : MonoBehaviour {
 					myShots[idx].gameObject.GetComponent<shootmove>().target = target;
 					fireFX();
 					
-				}
 
-				audio.PlayOneShot(shot, AudioListener.volume);
+					audio.PlayOneShot(shot, AudioListener.volume);
 							
-				if(control.overcharge) {
-					timer = (int)(baseTimer*0.8f);
-				} else {
-					timer = baseTimer;
+					if(control.overcharge) {
+						timer = (int)(baseTimer*0.8f);
+					} else {
+						timer = baseTimer;
+					}
+					timer+=Random.Range(-1,2);
+					shotready+=timer;
 				}
-				timer+=Random.Range(-1,2);
-				shotready+=timer;
 			}
 
 			if(weapready && control.overcharge){
@@ -127,17 +127,17 @@ public class weaponshoot : MonoBehaviour {
 					myOShots[idx].gameObject.GetComponent<shootmove>().target = target;
 					fireFX();
 					
-				}
 				
-				audio.PlayOneShot(shot, AudioListener.volume);
+					audio.PlayOneShot(shot, AudioListener.volume);
 				
-				if(control.overcharge) {
-					timer = (int)(baseTimer*0.8f);
-				} else {
-					timer = baseTimer;
+					if(control.overcharge) {
+						timer = (int)(baseTimer*0.8f);
+					} else {
+						timer = baseTimer;
+					}
+					timer+=Random.Range(-1,2);
+					shotready+=timer;
 				}
-				timer+=Random.Range(-1,2);
-				shotready+=timer;
 			}
 
 			if(targetAngle >= angmin && targetAngle <= angmax) { 

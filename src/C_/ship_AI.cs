@@ -214,6 +214,10 @@ public class ship_AI : MonoBehaviour {
 				blocked = true;
 				angleCheck(ahit.transform);
 			}
+			else
+			{
+				blocked = false;
+			}
 		}
 		else
 		{
@@ -348,7 +352,7 @@ public class ship_AI : MonoBehaviour {
 				rotation = Quaternion.LookRotation(target.transform.position - transform.position);
 				transform.rotation = Quaternion.Lerp(transform.rotation, rotation, Time.deltaTime * damping);
 			}
-			if(defend && !rotstarted || blocked && !rotstarted || blocked && !rotstarted)
+			if(defend && !rotstarted || blocked && !rotstarted || tooclose && !rotstarted)
 			{
 				rotstarted = true;
 				GetTarget();
@@ -579,6 +583,7 @@ public class ship_AI : MonoBehaviour {
 			//unity documentation equation sorts the objects by distance
 						mcontrol.enemies.Sort(delegate(GameObject e1, GameObject e2) 
 						{ 
+						if (e1 == null || e2 == null) return (e1 == null).CompareTo(e2 == null);
 						return (transform.position - e1.transform.position).sqrMagnitude 
 						.CompareTo ( (transform.position - e2.transform.position).sqrMagnitude); 
 						});
@@ -601,6 +606,7 @@ public class ship_AI : MonoBehaviour {
 				//sorts the list of friends
 						mcontrol.friendlies.Sort(delegate(GameObject f1, GameObject f2) 
 						{ 
+						if (f1 == null || f2 == null) return (f1 == null).CompareTo(f2 == null);
 						return (transform.position - f1.transform.position).sqrMagnitude 
 						.CompareTo ( (transform.position - f2.transform.position).sqrMagnitude);
 						}); 

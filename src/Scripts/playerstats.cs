@@ -324,23 +324,23 @@ public class playerstats : MonoBehaviour {
 	{
 		if(!unevenShield){
 		if (shield1 < shield){
-			shield1 = shield1 + (shieldrate*shieldboost);}
+			shield1 = Mathf.Min(shield1 + (shieldrate*shieldboost), shield);}
 		if (shield2 < shield){
-			shield2 = shield2 + (shieldrate*shieldboost);}
+			shield2 = Mathf.Min(shield2 + (shieldrate*shieldboost), shield);}
 		if(shield3 < shield){
-			shield3 = shield3 + (shieldrate*shieldboost);}
+			shield3 = Mathf.Min(shield3 + (shieldrate*shieldboost), shield);}
 		if(shield4 < shield){
-			shield4 = shield4 + (shieldrate*shieldboost);}
+			shield4 = Mathf.Min(shield4 + (shieldrate*shieldboost), shield);}
 		}
 		else{
 			if (shield1 < shieldArray[0]){
-			shield1 = shield1 + (shieldrate*shieldboost);}
+			shield1 = Mathf.Min(shield1 + (shieldrate*shieldboost), shieldArray[0]);}
 		if (shield2 < shieldArray[1]){
-			shield2 = shield2 + (shieldrate*shieldboost);}
+			shield2 = Mathf.Min(shield2 + (shieldrate*shieldboost), shieldArray[1]);}
 		if (shield3 < shieldArray[2]){
-			shield3 = shield3 + (shieldrate*shieldboost);}
+			shield3 = Mathf.Min(shield3 + (shieldrate*shieldboost), shieldArray[2]);}
 		if(shield4 < shieldArray[3]){
-			shield4 = shield4 + (shieldrate*shieldboost);}
+			shield4 = Mathf.Min(shield4 + (shieldrate*shieldboost), shieldArray[3]);}
 		}
 	} 
 }

@@ -9,8 +9,8 @@ public class shortlife : MonoBehaviour {
 	public GameObject hullhit;
 	void Awake() {
     }
-	void onEnable(){
-		enableTime = 0;
+	void OnEnable(){
+		enableTime = Time.time;
 	}
 	
 	public void shieldOrHull(bool isShield){

@@ -33,8 +33,6 @@ public class shipmover_mobile : MonoBehaviour {
 	void Start () {
 		mcontrol = GameObject.Find("mission_setup").GetComponent<missionControl_base>();
 		cineMode = mcontrol.CinematicMode;
-		missionControl_base.onCineStart += onCineStart;
-		missionControl_base.onCineEnd += onCineEnd;
         x = transform.eulerAngles.y;
         y = transform.eulerAngles.x;
         z = transform.eulerAngles.z;
@@ -47,6 +45,10 @@ public class shipmover_mobile : MonoBehaviour {
         Quaternion rotation = Quaternion.Euler(y, x, z);
         transform.rotation = rotation;
         z = 0;
+	}
+	void OnEnable(){
+		missionControl_base.onCineStart += onCineStart;
+		missionControl_base.onCineEnd += onCineEnd;
 	}
 	void OnDisable(){
 		missionControl_base.onCineStart -= onCineStart;

@@ -156,6 +156,7 @@ public class enemy_health : MonoBehaviour
 		}
 		else
 		{
+			damage = 0;
 			if (collision.tag == "srg")
 			{
 				damage = 1.2f;
@@ -180,6 +181,10 @@ public class enemy_health : MonoBehaviour
 			{
 				damage = 30f;
 				
+			}
+			if (damage == 0)
+			{
+				return;
 			}
 			TakeDamage(damage, hitloc, hitrot, collision.tag);
 			
@@ -320,19 +325,19 @@ public class enemy_health : MonoBehaviour
 		{
 			if (shield1 < shield)
 			{
-				shield1 = shield1 + shieldrate;
+				shield1 = Mathf.Min(shield1 + shieldrate, shield);
 			}
 			if (shield2 < shield)
 			{
-				shield2 = shield2 + shieldrate;
+				shield2 = Mathf.Min(shield2 + shieldrate, shield);
 			}
 			if (shield3 < shield)
 			{
-				shield3 = shield3 + shieldrate;
+				shield3 = Mathf.Min(shield3 + shieldrate, shield);
 			}
 			if (shield4 < shield)
 			{
-				shield4 = shield4 + shieldrate;
+				shield4 = Mathf.Min(shield4 + shieldrate, shield);
 			}
 		}
 	}

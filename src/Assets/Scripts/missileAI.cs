@@ -32,7 +32,7 @@ public class missileAI : MonoBehaviour {
         {
             speed = 4.7f;
             rotation = Quaternion.LookRotation(mytarget.transform.position - transform.position);
-            transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.time * damping);
+            transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * damping);
         }
         if (Time.time >= launchtime + lifespan)
         {

@@ -7,6 +7,7 @@ public class equipManager : MonoBehaviour {
 	public GameObject[] weapList;
 	public UIButton[] buttonslots;
 	public UISlider[] barslots;
+	private bool axis7Held;
 	
 	public void createEquipment (string eName, int slot) {
 		GameObject _equip;
@@ -57,9 +58,10 @@ public class equipManager : MonoBehaviour {
 	}
 	
 	void Update(){
+		bool axis7 = Input.GetAxis("Axis7") > 0.2f;
 		if (equipment[0] != null && buttonslots[0].isEnabled)
 		{
-			if (Input.GetButtonDown("JoyButton3") || Input.GetButton("JoyButton6") || Input.GetKeyDown("e") || Input.GetAxis("Axis7") > 0.2f)
+			if (Input.GetButtonDown("JoyButton3") || Input.GetButtonDown("JoyButton6") || Input.GetKeyDown("e") || (axis7 && !axis7Held))
 			{
 				useEquipment(0);
 			}
@@ -78,6 +80,7 @@ public class equipManager : MonoBehaviour {
 				useEquipment(1);
 			}
 		}
+		axis7Held = axis7;
 	}
 	
 	public void buttonToggle(bool isOn){

@@ -117,11 +117,10 @@ public class ship_stats : MonoBehaviour {
 	
 	
 	void Start () {
-		playercam = mcontrol.playercam;
-		
 		checkfreq = Random.Range(0.5f, 0.7f);
 		InvokeRepeating("checkDistance", 0f, checkfreq);
 		if (mcontrol != null){
+			playercam = mcontrol.playercam;
 			mcontrol.ShipBorn (gameObject, faction, mygroup, shiptype);
 		}
 		InvokeRepeating ("ShieldRegen", 4f, 4f);
@@ -210,6 +209,7 @@ public class ship_stats : MonoBehaviour {
 			damage = 0;	
 		}
 		else if (collision.gameObject.layer != 12){
+			damage = 0;
 			if (collision.tag == "srg"){
 				damage = 1.2f;
 			}
@@ -433,31 +433,31 @@ public class ship_stats : MonoBehaviour {
 			if (!unevenShield)
 			{
 				if (shield1 < shield){
-					shield1 = shield1 + shieldrate;
+					shield1 = Mathf.Min(shield1 + shieldrate, shield);
 				}
 				if (shield2 < shield){
-					shield2 = shield2 + shieldrate;
+					shield2 = Mathf.Min(shield2 + shieldrate, shield);
 				}
 				if (shield3 < shield){
-					shield3 = shield3 + shieldrate;
+					shield3 = Mathf.Min(shield3 + shieldrate, shield);
 				}
 				if (shield4 < shield){
-					shield4 = shield4 + shieldrate;
+					shield4 = Mathf.Min(shield4 + shieldrate, shield);
 				}
 			}
 			else
 			{
 				if (shield1 < shieldArray[0]){
-					shield1 = shield1 + shieldrate;
+					shield1 = Mathf.Min(shield1 + shieldrate, shieldArray[0]);
 				}
 				if (shield2 < shieldArray[1]){
-					shield2 = shield2 + shieldrate;
+					shield2 = Mathf.Min(shield2 + shieldrate, shieldArray[1]);
 				}
 				if (shield3 < shieldArray[2]){
-					shield3 = shield3 + shieldrate;
+					shield3 = Mathf.Min(shield3 + shieldrate, shieldArray[2]);
 				}
 				if (shield4 < shieldArray[3]){
-					shield4 = shield4 + shieldrate;
+					shield4 = Mathf.Min(shield4 + shieldrate, shieldArray[3]);
 				}
 			}
 		}

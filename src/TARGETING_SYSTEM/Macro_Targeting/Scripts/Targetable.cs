@@ -84,7 +84,7 @@ public class Targetable : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (!mcontrol.CinematicMode){
+		if (myTarget != null && !mcontrol.CinematicMode){
 			if (myTarget.renderer.isVisible){
 				targetableBox.SetActive(true);
 				offTarget.SetActive(false);
@@ -260,7 +260,7 @@ public class Targetable : MonoBehaviour {
 		if (distance < 70f){
 			colorAlpha = 0.22f;
 		}
-		else if (distance > 70f && distance < 180f){
+		else if (distance >= 70f && distance < 180f){
 			colorAlpha = ((1.02f - ((distance - 70f) / 110f)) * 0.2f) + 0.02f;
 		}
 		else{
