@@ -319,9 +319,13 @@ public class MissionTests {
 		Start("survival");
 		Host.Run(0.5f);
 		Assert.Single(Mc.enemies);
+		GameObject.FindWithTag("Player").transform.position = new Vector3(0, 0, 100f);
 		Kill(Mc.enemies[0]);
 		Host.Run(0.5f);
 		Assert.Equal(2, Mc.enemies.Count);
+		// from the two spawners farthest from the player, though the nearer of them comes later in the list
+		Assert.Contains(Get<ship_warpspawn>("enemy_spawnwarp4").shipscript.gameObject, Mc.enemies);
+		Assert.Contains(Get<ship_warpspawn>("enemy_spawnwarp5").shipscript.gameObject, Mc.enemies);
 		Assert.Equal(0, globalvariables.mission_killcount);
 		Kill(Mc.enemies[0]);
 		Host.Run(0.5f);

@@ -320,6 +320,9 @@ public class OtherTests {
 		Assert.False(Find("UI Root/infoPanel").activeSelf);
 		Assert.True(Find("UI Root/tab_diagram/backing").activeSelf);
 		Assert.False(Find("UI Root/tab_info/backing").activeSelf);
+		Get<shipswap>("UI Root/SwapControl").tabItems[1] = null; // a tab with no content
+		Assert.True(Click("UI Root/tab_info"));
+		Assert.True(Find("UI Root/infoPanel").activeSelf);
 
 		Key("escape");
 		Assert.True(Find("UI Root/loading").activeSelf);
@@ -367,6 +370,13 @@ public class OtherTests {
 		Assert.InRange(cam.totalYRot, cam.yMax, cam.yMax + 1f);
 		Assert.Equal(cam.totalYRot, cam.transform.eulerAngles.y, 2);
 		Assert.Same(cam.outLineShader, model.shader);
+		// the reticle going straight from one object onto another
+		Vector3 modelAt = Find("ship_model").transform.position;
+		Find("ship_model").transform.position = new Vector3(0, 50f, 0);
+		Find("terminal").transform.position = modelAt;
+		Host.Step();
+		Assert.Same(cam.outLineShader, terminal.shader);
+		Assert.Equal("Diffuse", model.shader.name);
 
 		spawner flyby = Get<spawner>("spawner_flyby_frigate");
 		Assert.True(Host.RunUntil(() => GameObject.Find("flyby_frigate(Clone)") == null, 15f, 0.1f));

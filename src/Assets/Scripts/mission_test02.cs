@@ -79,6 +79,10 @@ public class mission_test02 : MonoBehaviour {
                 if (mtargets.Count <= 0)
                 {
                   //mission complete!  
+                 if(fdestroyed>=2)
+                 {
+                  globalvariables.mission_notes ="BONUS - COMPLETED\nDestroy freighters escaping from Nav B";
+                 }
                  mcontrol.endlevel(true);
                 
                 }
@@ -142,7 +146,7 @@ public class mission_test02 : MonoBehaviour {
 		{
 		ostring+="\nBONUS: Destroy freighters escaping from nav B";
 		}
-		else if(event1 && fescaped>=2)
+		else if(event1 && fescaped>0)
 		{
 		ostring+="\n\nBONUS: Destroy freighters - failed";
 		}

@@ -91,7 +91,7 @@ public class mission_test04 : MonoBehaviour
             mcontrol.endlevel(false, 6);
         }
 
-        if (thisShip == damagedship.gameObject)
+        if (damagedship != null && thisShip == damagedship.gameObject)
         {
             string mString = "Damn, the Vigilant has been destroyed!";
             mcontrol.UpdateMessageSmallAlertLong(mString, "screen_xo", 5);

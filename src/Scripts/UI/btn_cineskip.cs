@@ -22,7 +22,7 @@ public class btn_cineskip : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		if (thisButton.isEnabled){
+		if (thisButton.isEnabled && ccontrol != null){
 			if (Input.GetButtonDown("JoyButton10") || Input.GetButtonDown("JoyButton1") || Input.GetKeyDown("escape"))
 			{
 				ccontrol.SkipCinematics(lastcam);

@@ -89,7 +89,10 @@ public class shipswap : MonoBehaviour {
 		
 		foreach( GameObject y in tabItems)
 		{
-			y.SetActive(false);
+			if (y != null)
+			{
+				y.SetActive(false);
+			}
 		}
 		tabs[tabNum].isEnabled = false;
 		if (tabItems[tabNum] != null)

@@ -254,7 +254,7 @@ public class camscript : MonoBehaviour {
 			if (anglecheck < 275 && anglecheck > 260)
 			{
 				anglecheck = 275;
-				wRoty = 0;
+				wRotx = 0;
 			}
 			transform.eulerAngles = new Vector3(anglecheck,transform.eulerAngles.y,0);
 			rotation = Quaternion.Euler(anglecheck,transform.eulerAngles.y,0);

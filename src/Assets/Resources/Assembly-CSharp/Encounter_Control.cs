@@ -160,6 +160,7 @@ public class Encounter_Control : MonoBehaviour {
 		NumWavesLabel.text = WaveTypes[currnumwaves];
 		if(isCustom){
 			highwave = currnumwaves+1;
+			UpdateWave();
 		}
 		globalvariables.enc_numwaves = currnumwaves+1;
 	}
@@ -176,12 +177,14 @@ public class Encounter_Control : MonoBehaviour {
 	}
 	
 	public void PrevWave(){
-		if(currwave>1){ 
-			currwave--;
-		}else{
-			currwave = highwave;
+		if(!isCloned){
+			if(currwave>1){ 
+				currwave--;
+			}else{
+				currwave = highwave;
+			}
+			UpdateWave();
 		}
-		UpdateWave();
 	}
 	
 	private void UpdateWave(){

@@ -161,6 +161,7 @@ public class Fleet_Control : MonoBehaviour {
 		NumWavesLabel.text = WaveTypes[currnumwaves];
 		if(isCustom){
 			highwave = currnumwaves+1;
+			UpdateWave();
 		}
 		globalvariables.fenc_numwaves = currnumwaves+1;
 	}
@@ -177,12 +178,14 @@ public class Fleet_Control : MonoBehaviour {
 	}
 	
 	public void PrevWave(){
-		if(currwave>1){ 
-			currwave--;
-		}else{
-			currwave = highwave;
+		if(!isCloned){
+			if(currwave>1){ 
+				currwave--;
+			}else{
+				currwave = highwave;
+			}
+			UpdateWave();
 		}
-		UpdateWave();
 	}
 	
 	private void UpdateWave(){

@@ -92,15 +92,31 @@ public class level_survival : MonoBehaviour
     void distcheck()
     {
         float dist1 = 0f;
+        float secondDist = 0f;
+        float thirdDist = 0f;
         for (int i=0; i < spawns.Length; i++)
         {
             float dist2 = Vector3.Distance(spawns[i].transform.position, playership.transform.position);
             if(dist2 > dist1)
             {
+                thirdDist = secondDist;
+                secondDist = dist1;
                 dist1 = dist2;
                 third = second;
                 second = far;
                 far = i;
+            }
+            else if(dist2 > secondDist)
+            {
+                thirdDist = secondDist;
+                secondDist = dist2;
+                third = second;
+                second = i;
+            }
+            else if(dist2 > thirdDist)
+            {
+                thirdDist = dist2;
+                third = i;
             }
 
         }

@@ -49,6 +49,10 @@ public class OfficeCam : MonoBehaviour {
 	{
 		if(newHit != activeObj)
 		{
+			if(activeObj!=null && activeObj.GetComponent<office_interactable>()!=null)
+			{
+				activeObj.GetComponent<office_interactable>().UnOutline();
+			}
 			activeObj = newHit;
 if(newHit.GetComponent<office_interactable>() != null)
 {

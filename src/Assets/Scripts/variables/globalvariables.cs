@@ -105,7 +105,7 @@ public class globalvariables : MonoBehaviour
             
             mission_time = time;
             mission_score = score;
-            mission_medal = true;
+            mission_medal = medal;
             mission_killcounts = killcounts;
             mission_success = success;
             mission_notes = notes;
@@ -161,7 +161,7 @@ public class globalvariables : MonoBehaviour
         else
         {
             PlayerPrefs.SetInt("ship4Skin", 0);
-            updateSkin(0);
+            updateSkin(3);
         }
 
         if (PlayerPrefs.HasKey("ship5Skin"))
@@ -173,7 +173,7 @@ public class globalvariables : MonoBehaviour
         else
         {
             PlayerPrefs.SetInt("ship5Skin", 0);
-            updateSkin(0);
+            updateSkin(4);
         }
 
         if (PlayerPrefs.HasKey("ship6Skin"))

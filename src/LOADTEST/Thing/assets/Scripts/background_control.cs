@@ -14,12 +14,12 @@ public class background_control : MonoBehaviour {
 			thisback = globalvariables.enc_background;
 		}
 		if (thisback >= backGroundNames.Length || isRandom ) {
-			thisback = Random.Range (0,backGroundNames.Length-1);
+			thisback = Random.Range (0,backGroundNames.Length);
 		}
 		
-		backg = Instantiate(Resources.Load("backgrounds/"+backGroundNames[thisback], typeof(GameObject)), transform.position, Quaternion.identity) as Transform;
+		backg = (Instantiate(Resources.Load("backgrounds/"+backGroundNames[thisback], typeof(GameObject)), transform.position, Quaternion.identity) as GameObject).transform;
 		if (genlevel){
-			stp = Instantiate(Resources.Load("backgrounds/setups/"+setupNames[thisback], typeof(GameObject)), new Vector3(0,0,0), Quaternion.identity) as Transform;
+			stp = (Instantiate(Resources.Load("backgrounds/setups/"+setupNames[thisback], typeof(GameObject)), new Vector3(0,0,0), Quaternion.identity) as GameObject).transform;
 		}
 	}
 }

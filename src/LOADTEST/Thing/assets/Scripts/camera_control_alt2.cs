@@ -319,7 +319,7 @@ public class camera_control_alt2 : MonoBehaviour {
 		
 		if (newy<275 && newy>260) {
 			newy=275;
-			wRoty = 0;
+			wRotx = 0;
 		}
 		
 		transform.eulerAngles = new Vector3(newy, transform.eulerAngles.y,0);
