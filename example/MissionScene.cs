@@ -164,9 +164,9 @@ namespace StarswarmExample {
 			};
 			em.equipList = new[] {
 				Equipment<equippable_booster>("e01", null),
-				Equipment<equippable_overcharge>("e02", e => e.aura_oc = new Texture2D()),
+				Equipment<equippable_overcharge>("e02", e => e.aura_oc = new Texture2D(1, 1)),
 				Equipment<equippable_overshield>("e03", null),
-				Equipment<equippable_shieldbatt>("e04", e => e.aura_batt = new Texture2D())
+				Equipment<equippable_shieldbatt>("e04", e => e.aura_batt = new Texture2D(1, 1))
 			};
 			g.boostaudio = Obj("boostaudio", root);
 			Add<AudioSource>(g.boostaudio);

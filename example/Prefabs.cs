@@ -172,7 +172,7 @@ namespace StarswarmExample {
 		static dmgtexture[] Damage(GameObject go) {
 			return new[] { new dmgtexture(go, Art("hull"), Art("hull_dmg1"), Art("hull_dmg2")) };
 		}
-		static Texture2D Art(string name) { return new Texture2D { name = name }; }
+		static Texture2D Art(string name) { return new Texture2D(1, 1) { name = name }; }
 		static GameObject Shields<T>(GameObject ship, System.Action<T, int> init) where T : MonoBehaviour {
 			GameObject shields = Obj("shields", ship.transform);
 			for (int i = 1; i <= 4; i++) {

@@ -57,7 +57,9 @@ namespace StarswarmExample {
 		static GameObject Find(string path) {
 			string[] parts = path.Split(new[] { '/' }, 2);
 			GameObject go = GameObject.Find(parts[0]);
-			return parts.Length > 1 ? go.transform.FindChild(parts[1]).gameObject : go;
+			if (go == null || parts.Length == 1) return go;
+			Transform child = go.transform.FindChild(parts[1]);
+			return child == null ? null : child.gameObject;
 		}
 
 		static void Show(string title, params string[] labels) {

@@ -7,7 +7,10 @@ namespace UnityEngine {
 
 	public class Shader : Object { }
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
+	public class Texture2D : Texture {
+		internal Texture2D() { }
+		public Texture2D(int width, int height) { }
+	}
 	public class GUISkin : Object { }
 	public class AudioClip : Object { }
 
