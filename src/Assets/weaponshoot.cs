@@ -99,7 +99,6 @@ public class weaponshoot : MonoBehaviour {
 					myShots[idx].gameObject.GetComponent<shootmove>().target = target;
 					fireFX();
 					
-
 					audio.PlayOneShot(shot, AudioListener.volume);
 							
 					if(control.overcharge) {
@@ -127,7 +126,6 @@ public class weaponshoot : MonoBehaviour {
 					myOShots[idx].gameObject.GetComponent<shootmove>().target = target;
 					fireFX();
 					
-				
 					audio.PlayOneShot(shot, AudioListener.volume);
 				
 					if(control.overcharge) {
