@@ -440,15 +440,15 @@ public class NGUI_Startcontrol : MonoBehaviour {
 	}
 
 	void helpSetup() {
-		TextAsset textAssetShips = (TextAsset) Resources.Load("textFiles/help_ships") as TextAsset;
+		TextAsset textAssetShips = Resources.Load("textFiles/help_ships") as TextAsset;
 		string[] helpStrS = textAssetShips.text.Split("*"[0]);
 		
-		TextAsset textAssetEquip = (TextAsset) Resources.Load("textFiles/help_equipment") as TextAsset;
+		TextAsset textAssetEquip = Resources.Load("textFiles/help_equipment") as TextAsset;
 		string[] helpStrE = textAssetEquip.text.Split("*"[0]);		
 		Debug.Log("equipnum" + helpStrE.Length);
 		Debug.Log ("List"+equipList.Length);
 		
-		TextAsset textAssetWeaps = (TextAsset) Resources.Load("textFiles/help_weaps") as TextAsset;
+		TextAsset textAssetWeaps = Resources.Load("textFiles/help_weaps") as TextAsset;
 		string[] helpStrW = textAssetWeaps.text.Split("*"[0]);		
 		Debug.Log("weappnum" + helpStrW.Length);
 		Debug.Log ("List"+weapList.Length);

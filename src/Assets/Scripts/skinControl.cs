@@ -12,7 +12,7 @@ public class skinControl : MonoBehaviour {
 		globalvariables globals = GameObject.FindWithTag("globalsettings").GetComponent<globalvariables> ();
 		string currSkin = control.shipList[myShipIndex].skinNames[globals.shipSkins[myShipIndex]];
 
-		myMaterial.mainTexture = (Texture) Resources.Load<Texture2D>("playerskins/"+currSkin);
+		myMaterial.mainTexture = Resources.Load<Texture2D>("playerskins/"+currSkin);
 		Resources.UnloadUnusedAssets();
 	}
 	

@@ -56,7 +56,7 @@ public class splash_menu : MonoBehaviour {
 			if(touch.phase == TouchPhase.Began && Physics.Raycast(ray, out hit, 100)){
 				btn_script hits;
 				GameObject currentHit = hit.transform.gameObject;
-				hits = (currentHit.GetComponent<btn_script>()) as btn_script;
+				hits = currentHit.GetComponent<btn_script>();
 				switch(hits.btn_index){
 				case 1:
 					print("start!");

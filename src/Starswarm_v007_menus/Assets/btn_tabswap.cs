@@ -7,7 +7,7 @@ public class btn_tabswap : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		swapControl = GameObject.Find("SwapControl").GetComponent<shipswap>() as shipswap;
+		swapControl = GameObject.Find("SwapControl").GetComponent<shipswap>();
 	}
 	
 	void OnClick()

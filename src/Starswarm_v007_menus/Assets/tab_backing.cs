@@ -7,7 +7,7 @@ public class tab_backing : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		thisButton = gameObject.GetComponent<UIButton>() as UIButton;
+		thisButton = gameObject.GetComponent<UIButton>();
 	}
 	
 	// Update is called once per frame
