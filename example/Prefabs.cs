@@ -246,11 +246,11 @@ namespace StarswarmExample {
 			});
 			// the missile frigate carries a second missile launcher
 			List<GameObject> emplacements = new List<GameObject> {
-				Emplacement(go, "missiles", 1, PlayerMissile),
+				Emplacement(go, "missiles", (int)weaptypes.missile, PlayerMissile),
 				Emplacement(go, "pbeam", (int)weaptypes.pbeam, Beam),
 				Emplacement(go, "mines", 5, Mines)
 			};
-			if (type == 4) emplacements.Add(Emplacement(go, "missiles2", 1, PlayerMissile));
+			if (type == 4) emplacements.Add(Emplacement(go, "missiles2", (int)weaptypes.missile, PlayerMissile));
 			stats.emplacements = emplacements.ToArray();
 			Add<pbeam_check>(stats.emplacements[1], p => { p.enabled = false; p.angmin = -30; p.angmax = 30; p.range = 50; });
 			Add<missile_check>(go);

@@ -81,7 +81,7 @@ public class equippable_weapon : equippable {
 			
 		getMyEmplacements();
 		
-		if (weaptype== 1) // only fast weapons apply this
+		if (weaptype == (int)weaptypes.missile) // only fast weapons apply this
 		{
 			coolDown = coolDown * player.GetComponent<playerstats>().missileRate;	
 		}
