@@ -50,7 +50,7 @@ namespace StarswarmExample {
 
 		static void Click(string name) {
 			GameObject go = Find(name);
-			Console.WriteLine("> click " + name + (UIInput.Click(go) ? "" : " (not clickable)"));
+			Console.WriteLine("> click " + name + (HostInput.Click(go) ? "" : " (not clickable)"));
 			Host.Step();
 		}
 

@@ -103,9 +103,9 @@ public class CombatTests {
 		Host.Release("space");
 		Host.Step();
 		Assert.False(Gui.fire);
-		Assert.True(UIInput.Press(Find("btn_fire"), true));
+		Assert.True(HostInput.Press(Find("btn_fire"), true));
 		Assert.True(Host.RunUntil(() => target == null, 10f));
-		UIInput.Press(Find("btn_fire"), false);
+		HostInput.Press(Find("btn_fire"), false);
 		Assert.False(Gui.fire);
 		Host.Run(0.5f);
 		Assert.Equal(2, Mc.enemies.Count);
@@ -120,7 +120,7 @@ public class CombatTests {
 		Assert.Equal(8f * 0.7f, w.coolDown, 3);
 		Get<ship_warpspawn>("enemy_spawnwarp1").Spawn(0);
 		Host.Run(1f);
-		Assert.True(UIInput.Click(Get<ship_stats>("enemy_frigate(Clone)").mytargetpanel));
+		Assert.True(HostInput.Click(Get<ship_stats>("enemy_frigate(Clone)").mytargetpanel));
 		Key("e");
 		Assert.False(button.isEnabled);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("missl"));
@@ -251,16 +251,16 @@ public class CombatTests {
 		Host.LoadLevel("fe00");
 		Host.Run(1f);
 		ship_AI wingman = Mc.wingmen[0].GetComponent<ship_AI>();
-		Assert.False(UIInput.Click(wingman.GetComponent<ship_stats>().mytargetpanel));
+		Assert.False(HostInput.Click(wingman.GetComponent<ship_stats>().mytargetpanel));
 		Assert.Equal(2, Mc.enemies.Count);
 		Targetable panel = Mc.targetPanels.Select(p => p.GetComponent<Targetable>()).First(p => p.myTarget != wingman.target);
-		Assert.True(UIInput.Click(panel.gameObject));
+		Assert.True(HostInput.Click(panel.gameObject));
 		Host.Run(3f);
 		Assert.Same(panel.myTarget, targeter.target);
 		Assert.Equal(Vector3.Distance(panel.myTarget.transform.position, Player.transform.position), targeter.distance, 0);
 		Assert.Equal("enemy_frigate", panel.thisLabel.text);
 		Assert.Equal(((int)targeter.distance / 2).ToString(), panel.thisDist.text);
-		Assert.True(UIInput.Click(panel.order1.gameObject));
+		Assert.True(HostInput.Click(panel.order1.gameObject));
 		Host.Step();
 		Assert.Same(panel.myTarget, wingman.target);
 		Assert.Equal("Cruiser Vigilant: Acknowledged, attacking target.", Text("message"));
@@ -564,7 +564,7 @@ public class CombatTests {
 		Assert.True(cc.maincam.enabled);
 		Assert.True(!cc.cineGUI.activeSelf && Gui.MainGUI.activeSelf);
 		Assert.False(mover.cineMode || Mc.CinematicMode);
-		Assert.False(UIInput.Click(cc.cineGUI.transform.FindChild("btn_cineskip").gameObject));
+		Assert.False(HostInput.Click(cc.cineGUI.transform.FindChild("btn_cineskip").gameObject));
 
 		Start("test04");
 		Host.Run(1f);

@@ -165,7 +165,7 @@ public class MenuTests {
 		Host.Step();
 		Click("btn_panel3");
 		Assert.Same(Find("btn_setupstart"), UICamera.selectedObject);
-		Assert.True(UIInput.Click(Find("btn_setupstart")));
+		Assert.True(HostInput.Click(Find("btn_setupstart")));
 		Assert.True(Shown("loading"));
 		Assert.False(Shown("menupivot"));
 		Host.Step();

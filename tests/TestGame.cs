@@ -40,7 +40,7 @@ public static class TestGame {
 
 	// A touch on the object: true when NGUI would deliver it (active, collider on).
 	public static bool Click(string path) {
-		bool delivered = UIInput.Click(Find(path));
+		bool delivered = HostInput.Click(Find(path));
 		Host.Step();
 		return delivered;
 	}

@@ -2,7 +2,7 @@
 // while it is active and its collider is on, as NGUI's own raycast would.
 using UnityEngine;
 
-public static class UIInput {
+public static class HostInput {
 	static bool Hit(GameObject go) {
 		Collider c = go.GetComponent<Collider>();
 		return go.activeInHierarchy && c != null && c.enabled;
