@@ -367,11 +367,11 @@ public class CombatTests {
 		ship_warpspawn spawner = Get<ship_warpspawn>("enemy_spawnwarp1");
 		spawner.Spawn(0);
 		ship_stats s = spawner.shipscript;
-		Assert.Equal(16, s.gameObject.layer);
+		Assert.Equal(Build.Warping, s.gameObject.layer);
 		Assert.True(s.warping);
 		Host.Run(1f);
 		Assert.False(s.warping);
-		Assert.Equal(8, s.gameObject.layer);
+		Assert.Equal(Build.Ships, s.gameObject.layer);
 		Assert.Contains(s.gameObject, Mc.enemies);
 		Assert.Same(Player, s.GetComponent<ship_AI>().target);
 		Axis("speed", 1f, 1.1f);
@@ -446,7 +446,7 @@ public class CombatTests {
 		}
 		Assert.True(ai.warpingout);
 		Assert.True(closest > 3f);
-		Assert.Equal(16, ship.gameObject.layer);
+		Assert.Equal(Build.Warping, ship.gameObject.layer);
 		Host.Run(8.1f);
 		missionControl_base.onShipEscaped -= onEscaped;
 		Assert.Same(ship.gameObject, escaped);
