@@ -225,21 +225,21 @@ public class mission_fe00 : MonoBehaviour {
 				case 1:
 					//pick 1 wave
 					
-                    fe_waves[0] = getWave(baseValue + UnityEngine.Random.Range(-1, 2));
+                    fe_waves[0] = getWave(baseValue + Random.Range(-1, 2));
 					break;
 				case 2:
 					//pick 2 waves
                     
-                    fe_waves[0] = getWave(baseValue + UnityEngine.Random.Range(-1, 2) - 2);
-                    fe_waves[1] = getWave(baseValue + UnityEngine.Random.Range(-1, 2));
+                    fe_waves[0] = getWave(baseValue + Random.Range(-1, 2) - 2);
+                    fe_waves[1] = getWave(baseValue + Random.Range(-1, 2));
 					
 					break;
 				case 3:
 					//pick 3 waves
                     
-                    fe_waves[0] = getWave(baseValue + UnityEngine.Random.Range(-1, 2) - 3);
-                    fe_waves[1] = getWave(baseValue + UnityEngine.Random.Range(-1, 2) - 1);
-                    fe_waves[2] = getWave(baseValue + UnityEngine.Random.Range(-1, 2));
+                    fe_waves[0] = getWave(baseValue + Random.Range(-1, 2) - 3);
+                    fe_waves[1] = getWave(baseValue + Random.Range(-1, 2) - 1);
+                    fe_waves[2] = getWave(baseValue + Random.Range(-1, 2));
 					break;
 			}
 		}
@@ -264,7 +264,7 @@ public class mission_fe00 : MonoBehaviour {
 					new wave4(5,20,20,20),
 					new wave4(1,20,20,20)
 				};
-                output = case1array[UnityEngine.Random.Range(0, case1array.Length)];
+                output = case1array[Random.Range(0, case1array.Length)];
                 break;
             case 2:
 				wave4[] case2array = new wave4[] 
@@ -274,19 +274,19 @@ public class mission_fe00 : MonoBehaviour {
 					new wave4(2,20,20,20),
 					new wave4(5,5,20,20),
 				};
-                output = case2array[UnityEngine.Random.Range(0, case2array.Length)];
+                output = case2array[Random.Range(0, case2array.Length)];
                 break;
             case 3:
                 wave4[] case3array = new wave4[] { new wave4(1, 0, 20, 20), new wave4(1, 5, 20, 20), new wave4(0, 0, 0, 20), new wave4(5, 5, 5, 20) };
-                output = case3array[UnityEngine.Random.Range(0, case3array.Length)];
+                output = case3array[Random.Range(0, case3array.Length)];
                 break;
             case 4:
                 wave4[] case4array = new wave4[] { new wave4(0, 0, 0, 0), new wave4(5, 5, 5, 5), new wave4(2, 1, 20, 20), new wave4(3, 20, 20, 20) };
-                output = case4array[UnityEngine.Random.Range(0, case4array.Length)];
+                output = case4array[Random.Range(0, case4array.Length)];
                 break;
             case 5:
                 wave4[] case5array = new wave4[] { new wave4(1, 0, 0, 0), new wave4(1, 5, 5, 5), new wave4(2, 2, 20, 20), new wave4(2, 0, 0, 20) };
-                output = case5array[UnityEngine.Random.Range(0, case5array.Length)];
+                output = case5array[Random.Range(0, case5array.Length)];
                 break;
             case 6:
 				wave4[] case6array = new wave4[] 
@@ -295,7 +295,7 @@ public class mission_fe00 : MonoBehaviour {
 					new wave4(2,2,0,20),
 					new wave4(1,1,1,1),
 				};
-                output = case6array[UnityEngine.Random.Range(0, case6array.Length)];
+                output = case6array[Random.Range(0, case6array.Length)];
                 break;
             case 7:
 				wave4[] case7array = new wave4[] 
@@ -304,7 +304,7 @@ public class mission_fe00 : MonoBehaviour {
 					new wave4(3,0,0,20),
 					new wave4(2,2,2,20),
 				};
-                output = case7array[UnityEngine.Random.Range(0, case7array.Length)];
+                output = case7array[Random.Range(0, case7array.Length)];
                 break;
             case 8:
 				wave4[] case8array = new wave4[] 
@@ -315,35 +315,35 @@ public class mission_fe00 : MonoBehaviour {
 					new wave4(3,0,0,0),
 					new wave4(3,3,20,20),
 				};
-                output = case8array[UnityEngine.Random.Range(0, case8array.Length)];
+                output = case8array[Random.Range(0, case8array.Length)];
                 break;
             case 9:
                 wave4[] case9array = new wave4[] { new wave4(4, 0, 0, 0), new wave4(3, 3, 1, 20), new wave4(3, 2, 2, 20) };
-                output = case9array[UnityEngine.Random.Range(0, case9array.Length)];
+                output = case9array[Random.Range(0, case9array.Length)];
                 break;
             case 10:
                 wave4[] case10array = new wave4[] { new wave4(4, 1, 0, 20), new wave4(3, 2, 1, 1), new wave4(4, 3, 20, 20), new wave4(4, 1, 1, 0) };
-                output = case10array[UnityEngine.Random.Range(0, case10array.Length)];
+                output = case10array[Random.Range(0, case10array.Length)];
                 break;
             case 11:
                 wave4[] case11array = new wave4[] { new wave4(4, 2, 2, 20), new wave4(3, 3, 1, 1), new wave4(3, 3, 2, 20) };
-                output = case11array[UnityEngine.Random.Range(0, case11array.Length)];
+                output = case11array[Random.Range(0, case11array.Length)];
                 break;
             case 12:
                 wave4[] case12array = new wave4[] { new wave4(3, 3, 3, 20), new wave4(4, 4, 20, 20), new wave4(3, 2, 2, 2) };
-                output = case12array[UnityEngine.Random.Range(0, case12array.Length)];
+                output = case12array[Random.Range(0, case12array.Length)];
                 break;
             case 13:
                 wave4[] case13array = new wave4[] { new wave4(3, 3, 2, 2), new wave4(4, 3, 1, 1), new wave4(3, 2, 2, 2) };
-                output = case13array[UnityEngine.Random.Range(0, case13array.Length)];
+                output = case13array[Random.Range(0, case13array.Length)];
                 break;
             case 14:
                 wave4[] case14array = new wave4[] { new wave4(4, 3, 2, 1), new wave4(4, 3, 1, 1), new wave4(3, 3, 3, 2) };
-                output = case14array[UnityEngine.Random.Range(0, case14array.Length)];
+                output = case14array[Random.Range(0, case14array.Length)];
                 break;
             case 15:
                 wave4[] case15array = new wave4[] { new wave4(4, 4, 0, 0), new wave4(4, 3, 2, 2) };
-                output = case15array[UnityEngine.Random.Range(0, case15array.Length)];
+                output = case15array[Random.Range(0, case15array.Length)];
                 break;
             case 16:
 				wave4[] case16array = new wave4[] 
@@ -352,7 +352,7 @@ public class mission_fe00 : MonoBehaviour {
 					new wave4(4,4,3,3),
 					new wave4(4,3,3,3),
 				};
-                output = case16array[UnityEngine.Random.Range(0, case16array.Length)];
+                output = case16array[Random.Range(0, case16array.Length)];
                 break;
             case 17:
 				wave4[] case17array = new wave4[] 
@@ -361,7 +361,7 @@ public class mission_fe00 : MonoBehaviour {
 					new wave4(4,4,3,3),
 					new wave4(4,4,4,4),
 				};
-                output = case17array[UnityEngine.Random.Range(0, case17array.Length)];
+                output = case17array[Random.Range(0, case17array.Length)];
                 break;
             default:
 				wave4[] defaultarray = new wave4[] 
@@ -370,7 +370,7 @@ public class mission_fe00 : MonoBehaviour {
 					new wave4(5,20,20,20),
 					new wave4(1,20,20,20)
 				};
-                output = defaultarray[UnityEngine.Random.Range(0, defaultarray.Length)];
+                output = defaultarray[Random.Range(0, defaultarray.Length)];
                 break;
         }
 
