@@ -132,14 +132,13 @@ public class camera_control_alt2 : MonoBehaviour {
 			
 			
 			float touches = Input.touchCount;
-			Touch touched2;
-			touched2 = new Touch();
+			Touch touch = new Touch();
 			if (touches > 0) {
 				for (int i=0;i<touches;i++) {
 					
 					if (buttonRect.Contains(Input.GetTouch(i).position)) {
 						touched = true;
-						touched2 = Input.GetTouch(i);
+						touch = Input.GetTouch(i);
 					}
 				}
 			}
@@ -184,7 +183,6 @@ public class camera_control_alt2 : MonoBehaviour {
 				wRoty = roty;
 			
 				
-				Touch touch = touched2;
 				if (touch.deltaTime!=0) {
 					lastdelta = touch.deltaTime;	
 				}
